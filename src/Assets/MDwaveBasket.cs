@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MDwaveBasket {
+	public GameObject[] spawners;
+	public int killsNeeded;
+}

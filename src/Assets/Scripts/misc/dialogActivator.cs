@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class dialogActivator : MonoBehaviour {
+	
+	public staticNPC dialog;
+	
+	void OnMouseDown()
+	{
+		dialog.beginDialog();
+	}
+}

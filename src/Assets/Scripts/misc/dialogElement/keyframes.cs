@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum keyFrameEffect
+{
+	playAnimation, stopAnimation, playSound, stopSound, showDialog, hideDialog, moveActor, setCamera, setSwitch
+}

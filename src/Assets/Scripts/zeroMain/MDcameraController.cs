@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum eventType
+{
+	Survive, TimeEvent, EnemiesCount, ScoreCount, TimeEnemiesCount, TimeScoreCount
+
+}

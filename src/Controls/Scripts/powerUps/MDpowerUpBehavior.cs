@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum powerUpType {restoreHealth, weaponSet, addLife, bullMode, ghostMode, timeWarp}

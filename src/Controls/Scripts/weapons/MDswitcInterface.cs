@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum conditionType{Equal, Lower, Higher, Range}

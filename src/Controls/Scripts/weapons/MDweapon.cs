@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum weaponType {Infinite, TimeDepend, AmmoDepend}
