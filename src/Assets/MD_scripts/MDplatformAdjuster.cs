@@ -202,7 +202,7 @@ public class MDplatformAdjuster : MonoBehaviour {
 		}
 		
 		//MENU-------------------------------------------------------------------------
-		if (_sceneType == sceneType.Menu)
+		if (_sceneType == sceneType.MainMenu)
 		{
 			if (Screen.width > 480 && !done)
 			{

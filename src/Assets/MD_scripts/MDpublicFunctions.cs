@@ -124,7 +124,7 @@ public class MDpublicFunctions : MonoBehaviour {
 			{
 				GameCenterBinding.reportScore((long)sc, "0");
 			}
-			if (MDdata.Instance.difficulty == "medium")
+			if (MDdata.Instance.difficulty == "normal")
 			{
 				GameCenterBinding.reportScore((long)sc, "1");
 			}

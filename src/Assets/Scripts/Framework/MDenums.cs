@@ -4,13 +4,13 @@ public enum FingerTrackerPhase {Began, Moving, Ended}
 
 public enum conditionEffect {PlayAnimation, PlayAudio, Destroy, Deactivate, Activate, Instantiate}
 
-public enum controllMode {OnFoot, Flying, Ball}
+public enum controllMode {OnFoot, Flying, Ball, launched}
 
 public enum effect {Activate, Deactivate, PlaySound, DeactivateCollider, ActivateCollider}
 
 public enum enemyType {Plant, Zombie}
 
-public enum gameType {iOS, Android, Standalone}
+public enum gameType {iOS, Android, Standalone, Game}
 
 public enum sceneType {MainMenu, Game}
 

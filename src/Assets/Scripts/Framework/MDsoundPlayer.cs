@@ -17,7 +17,7 @@ public class MDsoundPlayer : MonoBehaviour
 		//create instance
 		Instance = this;
 	}
-	public void playSound(AudioClip clip, float volume, Transform source, bool locked, bool loop, float pitch)
+	public void playSound(AudioClip clip, float volume, Transform source = null, bool locked = false, bool loop = false, float pitch = 1.0f)
 	{
 		if(currentChannel >= channels.Length)
 		{

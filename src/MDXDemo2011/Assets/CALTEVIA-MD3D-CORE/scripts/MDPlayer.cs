@@ -141,10 +141,10 @@ public class MDPlayer : MonoBehaviour {
 				healthBar3D.localScale = lol;
 				
 				StartCoroutine(ghostCountDown(ghostTime));
-			}else if(lifes <= 0 && MDeventManager.Instance._eventType != eventTypes.SURVIVAL){
+			}else if(lifes <= 0 && MDeventManager.Instance._eventType != eventType.Survival){
 				gameOver();
 				MD3DHUDmanager.Instance.showDialog("FaileD", "You are deaD!", "restart");
-			}else if(lifes <= 0 && MDeventManager.Instance._eventType == eventTypes.SURVIVAL){
+			}else if(lifes <= 0 && MDeventManager.Instance._eventType == eventType.Survival){
 				gameOver();
 				MDeventManager.Instance.stopComboSystem();
 				MD3DHUDmanager.Instance.showDialog("FinisH", GALRARIX.MDpublicFunctions.getSummary(), "restartSurvive");

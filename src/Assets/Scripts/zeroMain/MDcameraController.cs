@@ -1,7 +1,0 @@
-using UnityEngine;
-
-public enum eventType
-{
-	Survive, TimeEvent, EnemiesCount, ScoreCount, TimeEnemiesCount, TimeScoreCount
-
-}

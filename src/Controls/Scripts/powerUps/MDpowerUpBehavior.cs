@@ -1,3 +1,0 @@
-using UnityEngine;
-
-public enum powerUpType {restoreHealth, weaponSet, addLife, bullMode, ghostMode, timeWarp}
