@@ -98,8 +98,8 @@ namespace Player
 			MDmusicPlayer music = Obj("musicPlayer").AddComponent<MDmusicPlayer>();
 			music.primaryPlayer = Obj("musicA", music.transform);
 			music.secondaryPlayer = Obj("musicB", music.transform);
-			Audio(music.primaryPlayer);
-			Audio(music.secondaryPlayer);
+			Audio(music.primaryPlayer).volume = 0;
+			Audio(music.secondaryPlayer).volume = 0;
 			music.idleThemes = Clips("idleTheme", 1);
 			music.battleThemes = Clips("battleTheme", battleThemes);
 		}

@@ -15,9 +15,16 @@ namespace Tests
 		public readonly StringWriter log = new StringWriter();
 		public readonly string prefs;
 
-		public Session(string platform = "desktop", string prefs = null)
+		// seeds saved settings (key, value pairs) before the game starts
+		public Session(string platform = "desktop", string prefs = null, params object[] saved)
 		{
 			this.prefs = prefs ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+			PlayerPrefs.Open(this.prefs);
+			for (int i = 0; i + 1 < saved.Length; i += 2)
+			{
+				if (saved[i + 1] is int) PlayerPrefs.SetInt((string)saved[i], (int)saved[i + 1]);
+				else PlayerPrefs.SetString((string)saved[i], (string)saved[i + 1]);
+			}
 			Console.SetOut(log);
 			Game.output = log;
 			Game.Start(platform, this.prefs);
@@ -27,6 +34,20 @@ namespace Tests
 		{
 			foreach (string command in commands) Game.Command(command);
 		}
+
+		// a named player reaches the main menu
+		public static Session Menu(string platform = "desktop", params object[] saved)
+		{
+			object[] named = new object[saved.Length + 2];
+			named[0] = "playerName";
+			named[1] = "Smaug";
+			saved.CopyTo(named, 2);
+			Session s = new Session(platform, null, named);
+			s.Run("wait 5");
+			return s;
+		}
+
+		public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
 		// what the named text mesh shows
 		public string Text(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
