@@ -25,6 +25,7 @@ namespace Player
 			Engine.RegisterScene("intro", MenuScenes.Intro);
 			Engine.RegisterScene("sceneLoader", MenuScenes.SceneLoader);
 			Engine.RegisterScene("MainMenu", MenuScenes.MainMenu);
+			for (int i = 1; i <= 6; i++) Engine.RegisterScene("arena" + i, ArenaScenes.Arena);
 			Engine.LoadScene("intro");
 		}
 
@@ -57,6 +58,11 @@ namespace Player
 				case "click":
 					Vector3 point;
 					if (!Locate(rest, out point)) break;
+					if (Input.GetButton("Fire1"))
+					{
+						Input.SetButton("Fire1", false);
+						Engine.Frame();
+					}
 					Input.mousePosition = point;
 					Input.SetButton("Fire1", true);
 					Engine.Frame();

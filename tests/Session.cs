@@ -47,6 +47,22 @@ namespace Tests
 			return s;
 		}
 
+		// the first arena, at its event dialog
+		public static Session Arena(string platform = "desktop", params object[] saved)
+		{
+			Session s = Menu(platform, saved);
+			s.Run(platform == "desktop" ? "click arena1" : "touch arena1", "untouch", platform == "desktop" ? "click playButton" : "touch playButton", "untouch", "wait 3");
+			return s;
+		}
+
+		// the first arena, its event started
+		public static Session Playing(string platform = "desktop", params object[] saved)
+		{
+			Session s = Arena(platform, saved);
+			s.Run(platform == "desktop" ? "click confirmButton" : "touch confirmButton", "untouch");
+			return s;
+		}
+
 		public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
 		// what the named text mesh shows

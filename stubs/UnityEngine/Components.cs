@@ -76,13 +76,13 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		public AnimationClip clip;
-		public List<AnimationClip> clips = new List<AnimationClip>();
+		public AnimationClip[] clips = new AnimationClip[0];
 		[NonSerialized] Dictionary<string, AnimationState> states;
 		public bool isPlaying { get; private set; }
 		// the clip playing now (the one last played or faded to)
 		public string current { get; private set; }
 
-		public void AddClip(AnimationClip clip, string name) { clips.Add(new AnimationClip(name, clip.length)); states = null; }
+		public void AddClip(AnimationClip clip, string name) { clips = clips.Append(new AnimationClip(name, clip.length)).ToArray(); states = null; }
 
 		public AnimationState this[string name]
 		{

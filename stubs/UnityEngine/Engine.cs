@@ -99,6 +99,14 @@ namespace UnityEngine
 			Application.loadedLevelName = string.Empty;
 		}
 
+		// takes a built object tree out of the scene, as a prefab asset that Instantiate copies
+		public static void Prefab(GameObject go)
+		{
+			objects.Remove(go);
+			foreach (Component c in go.components) components.Remove(c);
+			foreach (Transform child in go.transform.children) Prefab(child.gameObject);
+		}
+
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
 		// unloads every root object not kept, then builds the named scene
@@ -135,7 +143,7 @@ namespace UnityEngine
 
 		static void CallAll(string method)
 		{
-			foreach (MonoBehaviour mb in Running()) if (mb.running) Messages.Call(mb, method);
+			foreach (MonoBehaviour mb in Running()) if (mb.running && mb.started) Messages.Call(mb, method);
 		}
 
 		// runs one frame of the game

@@ -83,8 +83,10 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray.origin, ray.direction, out hit, float.PositiveInfinity, -1); }
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Raycast(ray.origin, ray.direction, out hit, distance, -1); }
+		// rays pass through the "Ignore Raycast" layer unless a mask asks for it
+		public const int DefaultRaycastLayers = ~(1 << 2);
+		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray.origin, ray.direction, out hit, float.PositiveInfinity, DefaultRaycastLayers); }
+		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Raycast(ray.origin, ray.direction, out hit, distance, DefaultRaycastLayers); }
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int layerMask)
 		{
@@ -148,11 +150,24 @@ namespace UnityEngine
 			foreach ((Collider a, Collider b) in now)
 			{
 				string message = touching.Contains((a, b)) ? "OnTriggerStay" : "OnTriggerEnter";
-				if (a.live && b.live) Messages.Send(a.gameObject, message, b);
-				if (a.live && b.live) Messages.Send(b.gameObject, message, a);
+				Tell(a, message, b);
+				Tell(b, message, a);
 			}
 			touching.Clear();
 			touching.UnionWith(now);
+		}
+
+		// the collider's object hears of it, and so does the object of the body it belongs to, up its parents
+		static void Tell(Collider c, string message, Collider other)
+		{
+			if (!c.live || !other.live) return;
+			Messages.Send(c.gameObject, message, other);
+			for (Transform t = c.transform.parent; t != null; t = t.parent)
+				if (t.GetComponent<Rigidbody>() != null)
+				{
+					Messages.Send(t.gameObject, message, other);
+					return;
+				}
 		}
 
 		// OnMouseDown goes to the collider under the mouse, seen through the cameras from the top one down
