@@ -121,7 +121,7 @@ namespace Player
 			blood.SFXzombieDeath = new AudioClip("zombieDeath");
 			MDactionManager actions = Obj("actionManager", essentials.transform).AddComponent<MDactionManager>();
 			actions.arenaLevel = arena;
-			actions.switches = new MDswitch[0];
+			actions.switches = new[] { new MDswitch { switchName = "eventDone", switchInterfaces = new MDswitchInterface[0] } };
 			MDeventManager events = Obj("eventManager", essentials.transform).AddComponent<MDeventManager>();
 			events.arena = arena;
 			events.autoStart = arena;
