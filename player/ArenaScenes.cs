@@ -124,9 +124,10 @@ namespace Player
 			actions.switches = new[] { new MDswitch { switchName = "eventDone", switchInterfaces = new MDswitchInterface[0] } };
 			MDeventManager events = Obj("eventManager", essentials.transform).AddComponent<MDeventManager>();
 			events.arena = arena;
-			events.autoStart = arena;
+			events.autoStart = true;
 			events._eventType = eventType.Survival;
 			events.scoresToGain = 500;
+			actions.eventSteps = new[] { events };
 			events.goldTXT = new Material("gold");
 			events.redTXT = new Material("red");
 			GameObject[] drops = PowerUps();

@@ -26,6 +26,7 @@ namespace Player
 			Engine.RegisterScene("sceneLoader", MenuScenes.SceneLoader);
 			Engine.RegisterScene("MainMenu", MenuScenes.MainMenu);
 			for (int i = 1; i <= 6; i++) Engine.RegisterScene("arena" + i, ArenaScenes.Arena);
+			Engine.RegisterScene("level1", LevelScenes.Level1);
 			Engine.LoadScene("intro");
 		}
 

@@ -63,15 +63,26 @@ namespace Tests
 			return s;
 		}
 
+		// the test level, the frame it has loaded
+		public static Session Level()
+		{
+			Session s = Menu();
+			s.Run("click level1", "click playButton");
+			for (int i = 0; i < 500 && Application.loadedLevelName != "level1"; i++) Engine.Frame();
+			return s;
+		}
+
 		public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
 		// what the named text mesh shows
 		public string Text(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
 
+		// no script may have failed along the way
 		public void Dispose()
 		{
 			Game.Quit();
 			Console.SetOut(console);
+			Assert.Equal(0, Engine.errors);
 		}
 	}
 }
