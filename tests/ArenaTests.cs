@@ -26,8 +26,9 @@ namespace Tests
 		[Fact]
 		public void ArenaWaitsOnTheEventDialogAndConfirmStartsIt()
 		{
-			using (Session s = Arena())
+			using (Session s = Arena("desktop", "currentSkin", 2))
 			{
+				Assert.Equal("skin2", GameObject.Find("character").renderer.material.name);
 				Assert.Equal("EvenT", s.Text("dialogTitle"));
 				Assert.Equal("Kill them alL!", s.Text("dialogText"));
 				Assert.Null(GameObject.Find("LeftJoystick"));
@@ -109,6 +110,20 @@ namespace Tests
 				Assert.True(pawn.forward.x > 0.5f);
 				s.Run("untouch", "touch 430 160");
 				Assert.True(controller.isJumping);
+			}
+		}
+
+		[Fact]
+		public void TouchThirdPersonAimsWithTheLookPadAndFiresWithTheButton()
+		{
+			using (Session s = Playing("IPhonePlayer"))
+			{
+				s.Run("touch 385 61");
+				Assert.True(controller.isFiring);
+				s.Run("untouch", "touch 300 200", "touch 470 200");
+				Assert.False(controller.isFiring);
+				Assert.True(GameObject.Find("lookPad").GetComponent<Joystick>().position.x > 0.5f);
+				Assert.True(controller.target.position.x > 10);
 			}
 		}
 

@@ -248,8 +248,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get { return 0.02f; } }
-		public static float fixedDeltaTime { get { return 0.02f; } }
 		public static int frameCount { get; internal set; }
-		public static float time { get { return frameCount * deltaTime; } }
 	}
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
 	{
 		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
 	}
 
@@ -47,7 +46,6 @@ namespace UnityEngine
 			else
 			{
 				Touch t = touchList[0];
-				t.deltaPosition = position - t.position;
 				t.position = position;
 				t.phase = TouchPhase.Moved;
 				touchList[0] = t;
@@ -58,7 +56,6 @@ namespace UnityEngine
 			if (touchList.Count == 0) return;
 			Touch t = touchList[0];
 			t.phase = TouchPhase.Ended;
-			t.deltaPosition = Vector2.zero;
 			touchList[0] = t;
 		}
 
@@ -71,7 +68,6 @@ namespace UnityEngine
 				Touch t = touchList[i];
 				if (t.phase == TouchPhase.Ended) { touchList.RemoveAt(i); continue; }
 				t.phase = TouchPhase.Stationary;
-				t.deltaPosition = Vector2.zero;
 				touchList[i] = t;
 			}
 		}
@@ -85,7 +81,7 @@ namespace UnityEngine
 		public static Touch[] touches { get { return touchList.ToArray(); } }
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
+	public enum RuntimePlatform { IPhonePlayer, Android, LinuxPlayer }
 
 	public static class Application
 	{
@@ -107,7 +103,7 @@ namespace UnityEngine
 		public static bool lockCursor;
 	}
 
-	public enum iPhoneGeneration { Unknown, iPhone3GS, iPhone4, iPodTouch4Gen, iPad1Gen, iPad2Gen }
+	public enum iPhoneGeneration { Unknown, iPhone3GS, iPhone4, iPodTouch4Gen, iPad1Gen }
 	public static class iPhoneSettings
 	{
 		public static iPhoneGeneration generation = iPhoneGeneration.Unknown;
@@ -121,7 +117,8 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		public static void UnloadUnusedAssets() { }
+		// assets here are plain objects: what nothing holds any more is collected
+		public static void UnloadUnusedAssets() { GC.Collect(); }
 	}
 
 	// settings kept in a plain file of lines: key, tab, I or S, tab, value

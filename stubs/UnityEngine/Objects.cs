@@ -72,7 +72,6 @@ namespace UnityEngine
 			AddComponent<Transform>();
 			Engine.objects.Add(this);
 		}
-		public GameObject() : this("New Game Object") { }
 
 		public Transform transform { get { return (Transform)components[0]; } }
 		public GameObject gameObject { get { return this; } }
