@@ -57,7 +57,7 @@ namespace UnityEngine
 		internal void Resume(bool fixedStep)
 		{
 			if (stopped || owner.destroyed || !owner.gameObject.active) return;
-			if (fixedStep != waiting is WaitForFixedUpdate) return;
+			if (fixedStep != (waiting is WaitForFixedUpdate)) return;
 			if (waiting is WaitForSeconds && Time.frameCount < resumeFrame) return;
 			AsyncOperation op = waiting as AsyncOperation;
 			if (op != null && !op.isDone) return;
@@ -73,7 +73,6 @@ namespace UnityEngine
 		internal static List<Component> components = new List<Component>();
 		internal static List<Object> toDestroy = new List<Object>();
 		internal static bool building;
-		internal static int nextOrder;
 		internal static string levelToLoad;
 		internal static AsyncOperation asyncLoad;
 		static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
@@ -133,7 +132,7 @@ namespace UnityEngine
 			foreach (GameObject go in list) foreach (Component c in go.components.ToArray()) if (go.active && !c.destroyed) c.Awake();
 			foreach (GameObject go in list)
 				foreach (Component c in go.components.ToArray())
-					if (go.active && c is Behaviour && ((Behaviour)c).enabled && !c.destroyed) c.Enabled();
+					if (go.active && c.switchedOn && !c.destroyed) c.Enabled();
 		}
 
 		static IEnumerable<MonoBehaviour> Running()

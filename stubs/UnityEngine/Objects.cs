@@ -61,7 +61,6 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal List<Component> components = new List<Component>();
 		[NonSerialized] internal bool keepOnLoad;
-		[NonSerialized] internal readonly int order = Engine.nextOrder++;
 		bool isActive = true;
 		public string tag = "Untagged";
 		public int layer;
@@ -88,10 +87,10 @@ namespace UnityEngine
 				foreach (Component c in components.ToArray())
 				{
 					MonoBehaviour mb = c as MonoBehaviour;
-					if (value) { c.Awake(); if (c is Behaviour && ((Behaviour)c).enabled) c.Enabled(); }
+					if (value) { c.Awake(); if (c.switchedOn) c.Enabled(); }
 					else
 					{
-						if (c is Behaviour && ((Behaviour)c).enabled) c.Disabled();
+						if (c.switchedOn) c.Disabled();
 						if (mb != null) mb.StopAllCoroutines();
 					}
 				}
@@ -118,7 +117,7 @@ namespace UnityEngine
 			if (!Engine.building && active)
 			{
 				c.Awake();
-				if (c is Behaviour && ((Behaviour)c).enabled) c.Enabled();
+				if (c.switchedOn) c.Enabled();
 			}
 			return c;
 		}
@@ -181,7 +180,6 @@ namespace UnityEngine
 	{
 		[NonSerialized] GameObject owner;
 		[NonSerialized] internal bool awoken;
-		[NonSerialized] internal readonly int order = Engine.nextOrder++;
 
 		public GameObject gameObject { get { return owner; } internal set { owner = value; } }
 		public Transform transform { get { return owner.transform; } }
@@ -201,6 +199,8 @@ namespace UnityEngine
 		public Renderer renderer { get { return owner.renderer; } }
 		public Rigidbody rigidbody { get { return owner.rigidbody; } }
 
+		// a behaviour that is enabled; other components have no such switch
+		internal virtual bool switchedOn { get { return false; } }
 		internal virtual void Awake() { awoken = true; }
 		internal virtual void Enabled() { }
 		internal virtual void Disabled() { }
@@ -221,6 +221,7 @@ namespace UnityEngine
 			}
 		}
 		internal bool running { get { return isEnabled && !destroyed && gameObject.active; } }
+		internal override bool switchedOn { get { return isEnabled; } }
 	}
 
 	public class MonoBehaviour : Behaviour
