@@ -284,6 +284,9 @@ namespace Tests
 				s.Run("wait 0.1");
 				Hurt(30);
 				Assert.Equal(100, MDPlayer.Instance.health);
+				Drop(powerUpType.bullMode);
+				s.Run("wait 0.1");
+				Assert.False(MDPlayer.Instance.bullMode);
 				s.Run("wait 11");
 				int health = MDPlayer.Instance.health;
 				Hurt(30);

@@ -109,6 +109,40 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ScoreGoalSucceedsOnTheKillThatReachesIt()
+		{
+			using (Session s = Arena())
+			{
+				events._eventType = eventType.ScoreCount;
+				events.scoresToGain = 20;
+				s.Run("click confirmButton");
+				enemies.First(e => e._enemyType == enemyType.Plant).SendMessage("takeDamage", 3);
+				s.Run("wait 1");
+				Assert.Equal("1", s.Text("enemiesD"));
+				Assert.Null(GameObject.Find("dialog"));
+				enemies.First(e => e._enemyType == enemyType.Plant).SendMessage("takeDamage", 3);
+				s.Run("wait 0.1");
+				Assert.Equal("SucceSS", s.Text("dialogTitle"));
+			}
+		}
+
+		[Fact]
+		public void LastDeathInAGoalEventFailsIt()
+		{
+			using (Session s = Arena())
+			{
+				events._eventType = eventType.EnemiesCount;
+				s.Run("click confirmButton");
+				MDPlayer.Instance.lifes = 0;
+				Hurt(100);
+				s.Run("wait 0.1");
+				Assert.Equal("FaileD", s.Text("dialogTitle"));
+				Assert.Equal("You are deaD!", s.Text("dialogText"));
+				Assert.True(MDdata.Instance.pause);
+			}
+		}
+
+		[Fact]
 		public void TimedKillGoalFailsCountingDownAndRestarts()
 		{
 			using (Session s = Arena())

@@ -177,7 +177,7 @@ namespace UnityEngine
 			{
 				RaycastHit hit;
 				Ray ray = cam.ScreenPointToRay(Input.mousePosition);
-				if (Raycast(ray.origin, ray.direction, out hit, float.PositiveInfinity, cam.cullingMask))
+				if (Raycast(ray.origin, ray.direction, out hit, float.PositiveInfinity, cam.cullingMask & DefaultRaycastLayers))
 				{
 					Messages.Send(hit.collider.gameObject, "OnMouseDown", null);
 					return;
