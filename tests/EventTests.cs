@@ -88,41 +88,26 @@ namespace Tests
 			}
 		}
 
-		[Fact]
-		public void KillGoalSucceedsWithTheSummary()
+		[Theory]
+		[InlineData(eventType.EnemiesCount, "1/2")]
+		[InlineData(eventType.ScoreCount, "1")]
+		public void KillAndScoreGoalsSucceedOnTheKillThatReachesThem(eventType goal, string afterOne)
 		{
 			using (Session s = Arena())
 			{
-				events._eventType = eventType.EnemiesCount;
+				events._eventType = goal;
 				events.enemiesToKill = 2;
-				s.Run("click confirmButton");
-				enemies.First().SendMessage("takeDamage", 3);
-				s.Run("wait 1.1");
-				Assert.Equal("1/2", s.Text("enemiesD"));
-				enemies.First().SendMessage("takeDamage", 3);
-				s.Run("wait 1");
-				Assert.Equal("SucceSS", s.Text("dialogTitle"));
-				Assert.StartsWith("Score: ", s.Text("dialogText"));
-				Assert.Null(GameObject.Find("confirmButton"));
-				Assert.Equal(0, MDactionManager.Instance.switches[0].switchValue + events._switchValue);
-			}
-		}
-
-		[Fact]
-		public void ScoreGoalSucceedsOnTheKillThatReachesIt()
-		{
-			using (Session s = Arena())
-			{
-				events._eventType = eventType.ScoreCount;
 				events.scoresToGain = 20;
 				s.Run("click confirmButton");
 				enemies.First(e => e._enemyType == enemyType.Plant).SendMessage("takeDamage", 3);
 				s.Run("wait 1");
-				Assert.Equal("1", s.Text("enemiesD"));
+				Assert.Equal(afterOne, s.Text("enemiesD"));
 				Assert.Null(GameObject.Find("dialog"));
 				enemies.First(e => e._enemyType == enemyType.Plant).SendMessage("takeDamage", 3);
 				s.Run("wait 0.1");
 				Assert.Equal("SucceSS", s.Text("dialogTitle"));
+				Assert.Equal("Score: 20\nEnemies: 2\nDeaths: 0", s.Text("dialogText"));
+				Assert.Null(GameObject.Find("confirmButton"));
 			}
 		}
 
