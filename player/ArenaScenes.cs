@@ -40,7 +40,7 @@ namespace Player
 			GameObject main = Obj("main", hud, -0.42f, 0, 0.45f);
 			Text("lifes3D", main.transform, 0, 0, 0);
 			Text("score3D", main.transform, 0.1f, 0, 0);
-			GameObject health = Obj("healthBar", main.transform, 0, 0, -0.03f);
+			Obj("healthBar", main.transform, 0, 0, -0.03f);
 			GameObject timerRoot = Obj("timerBGroot", hud, 0.5f, 0, 0.45f);
 			Text("timer", timerRoot.transform, 0, 0, 0);
 			Text("enemiesD", hud, 0.35f, 0, 0.38f);

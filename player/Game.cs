@@ -59,6 +59,7 @@ namespace Player
 				case "click":
 					Vector3 point;
 					if (!Locate(rest, out point)) break;
+					// the mouse button is Fire1: one held down is let go first
 					if (Input.GetButton("Fire1"))
 					{
 						Input.SetButton("Fire1", false);
@@ -114,7 +115,7 @@ namespace Player
 		// what the screen shows: every active text mesh that holds text
 		public static List<string> Show()
 		{
-			return UnityEngine.Object.FindObjectsOfType<TextMesh>().Where(t => t.gameObject.active && t.text != string.Empty)
+			return UnityEngine.Object.FindObjectsOfType<TextMesh>().Where(t => t.text != string.Empty)
 				.Select(t => t.name + ": " + t.text.Replace("\n", " / ")).ToList();
 		}
 
