@@ -57,8 +57,9 @@ namespace Player
 			Gui(fire, 335.4f, 11.1f, 100, 100);
 			GameObject jump = Obj("jumpButton");
 			Gui(jump, 400, 130, 60, 60);
-			MD3dJoystick padL = Nob("joystickBGL", hud, -0.5575867f, left, false);
-			MD3dJoystick padR = Nob("joystickBGR", hud, 0.561271f, right, true);
+			// the 3D pads sit under the touch game's joystick rects
+			MD3dJoystick padL = Nob("joystickBGL", hud, -0.373f, left, false);
+			MD3dJoystick padR = Nob("joystickBGR", hud, 0.375f, right, true);
 			manager.joysticksNobs = new[] { padL, padR };
 			manager.joysticksElements = new[] { padL.transform, padR.transform };
 			manager.joysticksElementsDissmisPositions = new[] { padL.transform.position + Vector3.up * -5, padR.transform.position + Vector3.up * -5 };
@@ -156,7 +157,7 @@ namespace Player
 
 		static MD3dJoystick Nob(string name, Transform hud, float x, Joystick target, bool alsoFire)
 		{
-			MD3dJoystick nob = Obj(name, hud, x, 0, -0.1f).AddComponent<MD3dJoystick>();
+			MD3dJoystick nob = Obj(name, hud, x, 0, 0.031f).AddComponent<MD3dJoystick>();
 			nob.targetJoystick = target;
 			nob.alsoFire = alsoFire;
 			nob.activeTap = Look(Obj("activeTap", nob.transform));

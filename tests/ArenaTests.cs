@@ -55,7 +55,9 @@ namespace Tests
 			{
 				Assert.Equal(new Rect(45.53f, 11.1f, 100, 100), Find<GUITexture>("LeftJoystick").pixelInset);
 				Assert.Equal(Find<GUITexture>("RightJoystick").pixelInset, Find<GUITexture>("fireButton").pixelInset);
-				Assert.True(GameObject.Find("joystickBGL") != null && GameObject.Find("jumpButton") != null);
+				Assert.True(GameObject.Find("jumpButton") != null);
+				Vector3 pad = GameObject.Find("GUIcamera").camera.WorldToScreenPoint(GameObject.Find("joystickBGL").transform.position);
+				Assert.True(Find<GUITexture>("LeftJoystick").pixelInset.Contains(pad));
 			}
 		}
 
