@@ -286,7 +286,6 @@ namespace Player
 			zone.damage = 2;
 			zone.fxPawn = Look(Obj("beamGlow", beam.transform));
 			zone.SPECIAL_A_beamFX = Obj("beamFX", beam.transform);
-			zone.SPECIAL_A_beamFX.AddComponent<deactivateOnAwake>();
 			zone.SFX = new AudioClip("beam");
 			CapsuleCollider ray = beam.AddComponent<CapsuleCollider>();
 			ray.isTrigger = true;

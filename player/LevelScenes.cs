@@ -89,7 +89,7 @@ namespace Player
 			player.pawn = actor;
 			player.dialogRoot = Obj("actorBubble", actor.transform, 0, 2, 0);
 			player.dialogText = Text("actorLine", player.dialogRoot.transform, 0, 0, 0);
-			player.dialogRoot.SetActiveRecursively(false);
+			player.dialogRoot.AddComponent<deactivateOnAwake>();
 			movie.movieActors = new[] { player };
 			AudioClip fanfare = new AudioClip("fanfare");
 			movie.keyFrames = new[]

@@ -224,7 +224,6 @@ namespace Tests
 			using (Session s = Playing("desktop", "sfxVolume", 40))
 			{
 				Assert.Equal(Camera.main.depth + 1, GameObject.Find("GUIcamera").camera.depth);
-				Assert.Null(GameObject.Find("beamFX"));
 				Assert.Equal(0.5f, GameObject.Find("tree").animation["idle"].speed);
 				Assert.Equal(0.4f, GameObject.Find("walkSound").audio.volume, 3);
 				GameObject power = (GameObject)Object.Instantiate(Find<MDenemySpawner>("spawner00").enemy.GetComponent<MDAIhandler>().drops[0], new Vector3(9, 0, 9), Quaternion.identity);

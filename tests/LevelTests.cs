@@ -14,7 +14,9 @@ namespace Tests
 			{
 				GameObject actor = GameObject.Find("actor");
 				Vector3 home = actor.transform.position;
-				s.Run("wait 1.1");
+				s.Run("wait 0.1");
+				Assert.Null(GameObject.Find("actorBubble"));
+				s.Run("wait 1");
 				Assert.Equal("movieCam0", Camera.main.name);
 				Assert.Equal("wave", actor.animation.current);
 				Assert.Contains(MDsoundPlayer.Instance.channels, c => c.source.clip != null && c.source.clip.name == "fanfare" && c.source.isPlaying);
