@@ -24,7 +24,7 @@ namespace Player
 			Obj("levelName").AddComponent<setLevelName>();
 
 			// HUD, seen by the GUI camera far above the level
-			Camera gui = Cam("GUIcamera", 0, 100, 100, 1, false);
+			Camera gui = Cam("GUIcamera", 0, 100, 100, 0, false);
 			gui.cullingMask = 1 << guiLayer;
 			gui.gameObject.AddComponent<cameraDepth>();
 			MDobjectTap tap = gui.gameObject.AddComponent<MDobjectTap>();
