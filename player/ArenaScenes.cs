@@ -50,11 +50,12 @@ namespace Player
 			Anim(manager.messageText.gameObject, "show");
 			manager.hudElements = new[] { main.transform, timerRoot.transform };
 			manager.hudElementsDissmisPositions = new[] { main.transform.position + Vector3.up * 5, timerRoot.transform.position + Vector3.up * 5 };
-			Joystick left = Stick("LeftJoystick", 45.53f, 11.1f, 100, 100);
-			Joystick right = Stick("RightJoystick", 335.4f, 11.1f, 100, 100);
+			// the platform adjuster places the joysticks and the fire button
+			Joystick left = Stick("LeftJoystick", 0, 0, 100, 100);
+			Joystick right = Stick("RightJoystick", 0, 0, 100, 100);
 			Joystick pad = Stick("lookPad", 240, 120, 240, 200);
 			GameObject fire = Obj("fireButton");
-			Gui(fire, 335.4f, 11.1f, 100, 100);
+			Gui(fire, 0, 0, 80, 80);
 			GameObject jump = Obj("jumpButton");
 			Gui(jump, 400, 130, 60, 60);
 			// the 3D pads sit under the touch game's joystick rects
