@@ -98,9 +98,9 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TouchJoysticksWalkAimAndFire()
+		public void TouchJoysticksWalkAimAndFireWithTheDynamicCamera()
 		{
-			using (Session s = Playing("IPhonePlayer", "cameraMode", "static"))
+			using (Session s = Playing("IPhonePlayer", "cameraMode", "dynamic"))
 			{
 				Vector3 nob = GameObject.Find("joystickBGL").transform.position;
 				s.Run("touch 95 61", "touch 95 100", "wait 1");
@@ -110,6 +110,7 @@ namespace Tests
 				Assert.True(controller.isFiring);
 				s.Run("wait 1");
 				Assert.True(pawn.forward.x > 0.5f);
+				Assert.Equal(GameObject.Find("camTarget").transform.position.x, Camera.main.transform.position.x, 0);
 				s.Run("untouch", "touch 430 160");
 				Assert.True(controller.isJumping);
 			}
