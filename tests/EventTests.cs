@@ -144,7 +144,7 @@ namespace Tests
 				Assert.Equal("Try again?", s.Text("dialogText"));
 				s.Run("click restartButton", "wait 1");
 				Assert.Equal("0/100", s.Text("enemiesD"));
-				Assert.Equal(0, events.deaths - 1);
+				Assert.Equal(1, events.deaths); // the forced recall of a restart counts as a death
 				Assert.Equal("0:59", s.Text("timer"));
 			}
 		}
