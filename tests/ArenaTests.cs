@@ -9,18 +9,12 @@ namespace Tests
 	{
 		static Transform pawn { get { return GameObject.Find("pawn").transform; } }
 		static MDcharacterController controller { get { return GameObject.Find("pawn").GetComponent<MDcharacterController>(); } }
-		static MDAIhandler[] enemies { get { return Object.FindObjectsOfType<MDAIhandler>().Where(e => e.transform.position.y > -5).ToArray(); } }
 
 		// a power-up of the kind, dropped where the player stands
 		static MDpowerUp Drop(powerUpType kind)
 		{
 			GameObject prefab = Find<MDenemySpawner>("spawner00").enemy.GetComponent<MDAIhandler>().drops.First(d => d.GetComponent<MDpowerUp>()._powerUpType == kind);
 			return ((GameObject)Object.Instantiate(prefab, pawn.position, Quaternion.identity)).GetComponent<MDpowerUp>();
-		}
-
-		static void Hurt(int damage)
-		{
-			GameObject.Find("damageTrigger").SendMessage("takeDamage", new MDdamageSender { damage = damage });
 		}
 
 		[Fact]

@@ -8,13 +8,6 @@ namespace Tests
 	public class EventTests
 	{
 		static MDeventManager events { get { return MDeventManager.Instance; } }
-		static MDAIhandler[] enemies { get { return Object.FindObjectsOfType<MDAIhandler>().Where(e => e.transform.position.y > -5).ToArray(); } }
-
-		static void Hurt(int damage)
-		{
-			GameObject.Find("damageTrigger").SendMessage("takeDamage", new MDdamageSender { damage = damage });
-		}
-
 		[Fact]
 		public void DeathsCostLivesThenSurvivalEndsWithTheSummaryRecordsAndUnlocks()
 		{

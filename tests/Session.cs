@@ -1,6 +1,7 @@
 // Starts the game as the player does, on a settings file of its own, and keeps what it prints.
 using System;
 using System.IO;
+using System.Linq;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -70,6 +71,15 @@ namespace Tests
 			s.Run("click level1", "click playButton");
 			for (int i = 0; i < 500 && Application.loadedLevelName != "level1"; i++) Engine.Frame();
 			return s;
+		}
+
+		// the enemies in play, not those parked out of sight
+		public static MDAIhandler[] enemies { get { return UnityEngine.Object.FindObjectsOfType<MDAIhandler>().Where(e => e.transform.position.y > -5).ToArray(); } }
+
+		// damage as an enemy deals it, through the player's damage trigger
+		public static void Hurt(int damage)
+		{
+			GameObject.Find("damageTrigger").SendMessage("takeDamage", new MDdamageSender { damage = damage });
 		}
 
 		public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }

@@ -31,19 +31,20 @@ namespace UnityEngine
 
 		internal bool live { get { return isEnabled && !destroyed && gameObject.active; } }
 
-		public Bounds bounds { get { Bounds b; Bounds(out b.min, out b.max); return b; } }
-
 		// the world box around the collider's local box
-		internal void Bounds(out Vector3 min, out Vector3 max)
+		public Bounds bounds
 		{
-			min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
-			max = -min;
-			Vector3 c = localCenter, h = localSize * 0.5f;
-			for (int i = 0; i < 8; i++)
+			get
 			{
-				Vector3 p = transform.TransformPoint(c + new Vector3((i & 1) == 0 ? -h.x : h.x, (i & 2) == 0 ? -h.y : h.y, (i & 4) == 0 ? -h.z : h.z));
-				min = new Vector3(Math.Min(min.x, p.x), Math.Min(min.y, p.y), Math.Min(min.z, p.z));
-				max = new Vector3(Math.Max(max.x, p.x), Math.Max(max.y, p.y), Math.Max(max.z, p.z));
+				Vector3 min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue), max = -min;
+				Vector3 c = localCenter, h = localSize * 0.5f;
+				for (int i = 0; i < 8; i++)
+				{
+					Vector3 p = transform.TransformPoint(c + new Vector3((i & 1) == 0 ? -h.x : h.x, (i & 2) == 0 ? -h.y : h.y, (i & 4) == 0 ? -h.z : h.z));
+					min = new Vector3(Math.Min(min.x, p.x), Math.Min(min.y, p.y), Math.Min(min.z, p.z));
+					max = new Vector3(Math.Max(max.x, p.x), Math.Max(max.y, p.y), Math.Max(max.z, p.z));
+				}
+				return new Bounds { min = min, max = max };
 			}
 		}
 	}
@@ -111,8 +112,8 @@ namespace UnityEngine
 		// slab test of a ray against the collider's world box; a ray starting inside hits at 0
 		static bool Hit(Collider c, Vector3 o, Vector3 d, out float distance)
 		{
-			Vector3 min, max;
-			c.Bounds(out min, out max);
+			Bounds b = c.bounds;
+			Vector3 min = b.min, max = b.max;
 			float near = 0, far = float.PositiveInfinity;
 			distance = 0;
 			float[] os = { o.x, o.y, o.z }, ds = { d.x, d.y, d.z }, mins = { min.x, min.y, min.z }, maxs = { max.x, max.y, max.z };
@@ -137,7 +138,12 @@ namespace UnityEngine
 		{
 			List<Collider> live = Engine.components.OfType<Collider>().Where(c => c.live).ToList();
 			Vector3[] mins = new Vector3[live.Count], maxs = new Vector3[live.Count];
-			for (int i = 0; i < live.Count; i++) live[i].Bounds(out mins[i], out maxs[i]);
+			for (int i = 0; i < live.Count; i++)
+			{
+				Bounds b = live[i].bounds;
+				mins[i] = b.min;
+				maxs[i] = b.max;
+			}
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < live.Count; i++)
 				for (int j = i + 1; j < live.Count; j++)
