@@ -334,16 +334,17 @@ namespace Player
 			return enemy;
 		}
 
-		// one power-up of each kind
+		// one power-up of each kind, and a weapon set for each weapon that can be picked up
 		static GameObject[] PowerUps()
 		{
-			powerUpType[] kinds = { powerUpType.healthRestore, powerUpType.weaponSet, powerUpType.addLife, powerUpType.bullMode, powerUpType.ghostMode, powerUpType.timeWarp };
+			powerUpType[] kinds = { powerUpType.healthRestore, powerUpType.weaponSet, powerUpType.weaponSet, powerUpType.weaponSet, powerUpType.addLife, powerUpType.bullMode, powerUpType.ghostMode, powerUpType.timeWarp };
 			GameObject[] drops = new GameObject[kinds.Length];
+			int weapon = 0;
 			for (int i = 0; i < kinds.Length; i++)
 			{
 				MDpowerUp power = Obj(kinds[i].ToString()).AddComponent<MDpowerUp>();
 				power._powerUpType = kinds[i];
-				power.weaponID = 1;
+				if (kinds[i] == powerUpType.weaponSet) power.weaponID = ++weapon;
 				power.lifesToAdd = 1;
 				power.timeTime = 5;
 				power.dieFX = power.gameObject.AddComponent<ParticleSystem>();

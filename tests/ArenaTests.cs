@@ -10,10 +10,10 @@ namespace Tests
 		static Transform pawn { get { return GameObject.Find("pawn").transform; } }
 		static MDcharacterController controller { get { return GameObject.Find("pawn").GetComponent<MDcharacterController>(); } }
 
-		// a power-up of the kind, dropped where the player stands
-		static MDpowerUp Drop(powerUpType kind)
+		// a power-up of the kind (a weapon set: for that weapon), dropped where the player stands
+		static MDpowerUp Drop(powerUpType kind, int weaponID = 0)
 		{
-			GameObject prefab = Find<MDenemySpawner>("spawner00").enemy.GetComponent<MDAIhandler>().drops.First(d => d.GetComponent<MDpowerUp>()._powerUpType == kind);
+			GameObject prefab = Find<MDenemySpawner>("spawner00").enemy.GetComponent<MDAIhandler>().drops.First(d => d.GetComponent<MDpowerUp>()._powerUpType == kind && d.GetComponent<MDpowerUp>().weaponID == weaponID);
 			return ((GameObject)Object.Instantiate(prefab, pawn.position, Quaternion.identity)).GetComponent<MDpowerUp>();
 		}
 
@@ -142,7 +142,7 @@ namespace Tests
 		{
 			using (Session s = Playing())
 			{
-				Drop(powerUpType.weaponSet);
+				Drop(powerUpType.weaponSet, 1);
 				s.Run("wait 0.1");
 				Transform bar = GameObject.Find("cooldownBar").transform;
 				Assert.True(GameObject.Find("machineGun") != null);
@@ -161,9 +161,9 @@ namespace Tests
 		{
 			using (Session s = Playing())
 			{
-				MDweaponsMaster.Instance.setWeapon(2);
+				Drop(powerUpType.weaponSet, 2);
 				Transform bar = GameObject.Find("cooldownBar").transform;
-				s.Run("press Fire1", "wait 1");
+				s.Run("wait 0.1", "press Fire1", "wait 1");
 				MDnapalm grenade = Object.FindObjectsOfType<MDnapalm>().First();
 				Assert.False(grenade.pawn.enabled);
 				Assert.True(grenade.particlesToPlay[0].isPlaying);
@@ -178,8 +178,8 @@ namespace Tests
 		{
 			using (Session s = Playing())
 			{
-				MDweaponsMaster.Instance.setWeapon(3);
-				s.Run("press Fire1");
+				Drop(powerUpType.weaponSet, 3);
+				s.Run("wait 0.1", "press Fire1");
 				GameObject fx = GameObject.Find("beamFX");
 				Assert.True(fx != null);
 				float distance = 19.5f - GameObject.Find("beam").transform.position.z;
