@@ -34,6 +34,7 @@ namespace Player
 					Interface("secretSwitch", conditionType.Equal, 3, conditionEffect.Activate, secret),
 					Interface("crateDrop", conditionType.Equal, 2, conditionEffect.Instantiate, null)),
 				Switch("chain", Interface("rock", conditionType.Equal, 1, conditionEffect.Destroy, null)),
+				Switch("eventStart", Interface("eventSwitch", conditionType.Equal, 1, conditionEffect.Activate, events.gameObject)),
 			};
 			Audio(GameObject.Find("gong"), "gong");
 			Anim(GameObject.Find("gate"), "open");
@@ -46,6 +47,8 @@ namespace Player
 			drop._switchValue = 1;
 			bridge.SetActiveRecursively(false);
 			secret.SetActiveRecursively(false);
+			// the event (its dialog and spawners) comes into play when the cutscene has given the view back
+			events.gameObject.SetActiveRecursively(false);
 
 			// objects that follow saved keys
 			GameObject shown = Obj("shownByKey", essentials, -6, 0, -6);
@@ -80,7 +83,7 @@ namespace Player
 
 			// a short cutscene at the start
 			movieManager movie = Obj("movie").AddComponent<movieManager>();
-			movie.movieCameras = new[] { MovieCamera("movieCam0", -8), MovieCamera("movieCam1", 8) };
+			movie.movieCameras = new[] { MovieCamera("movieCam0", -8), MovieCamera("movieCam1", 8), Camera.main };
 			movie.transforms = new[] { Obj("movieSpot0", null, -3, 0, 10).transform, Obj("movieSpot1", null, 3, 0, 10).transform };
 			GameObject actor = Obj("actor", null, 0, 0, 12);
 			actor.AddComponent<NavMeshAgent>();
@@ -98,6 +101,7 @@ namespace Player
 				Frame(1, player, keyFrameEffect.showDialog, keyFrameEffect.moveActor),
 				Frame(1, player, keyFrameEffect.hideDialog, keyFrameEffect.stopAnimation, keyFrameEffect.stopSound, keyFrameEffect.setSwitch),
 				Frame(1, player, keyFrameEffect.setCamera),
+				Frame(1, player, keyFrameEffect.setCamera, keyFrameEffect.setSwitch),
 			};
 			foreach (keyFrame frame in movie.keyFrames)
 			{
@@ -108,6 +112,9 @@ namespace Player
 			movie.keyFrames[2].switchIDToUse = 1;
 			movie.keyFrames[2].switchValueToUse = 2;
 			movie.keyFrames[3].camIDToUse = 1;
+			movie.keyFrames[4].camIDToUse = 2;
+			movie.keyFrames[4].switchIDToUse = 3;
+			movie.keyFrames[4].switchValueToUse = 1;
 			movie.lastFrameTime = 1;
 		}
 

@@ -33,6 +33,7 @@ namespace Tests
 				s.Run("wait 1");
 				Assert.Equal("Main Camera", Camera.main.name);
 				Assert.False(GameObject.Find("movieCam1").camera.enabled);
+				s.Run("wait 1");
 				Assert.Null(GameObject.Find("movie"));
 				s.Run("wait 5");
 				Assert.Equal(home, actor.transform.position);
@@ -52,7 +53,10 @@ namespace Tests
 				Assert.True(GameObject.Find("crate(Clone)") != null);
 				Assert.Null(GameObject.Find("rock"));
 				Assert.Null(GameObject.Find("bridge"));
-				s.Run("wait 2", "click confirmButton");
+				Assert.Null(GameObject.Find("eventManager"));
+				s.Run("wait 1.5");
+				Assert.Equal("TraininG", s.Text("dialogTitle"));
+				s.Run("click confirmButton");
 				for (int i = 0; i < 5; i++) MDeventManager.Instance.reportEmemy(enemyType.Plant);
 				s.Run("wait 1");
 				Assert.Equal("SucceSS", s.Text("dialogTitle"));
