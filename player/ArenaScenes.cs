@@ -25,6 +25,8 @@ namespace Player
 
 			// HUD, seen by the GUI camera far above the level
 			Camera gui = Cam("GUIcamera", 0, 100, 100, 0, false);
+			// wide enough that the adjuster's large-screen placement stays on the screen
+			gui.fieldOfView = 74;
 			gui.cullingMask = 1 << guiLayer;
 			gui.gameObject.AddComponent<cameraDepth>();
 			MDobjectTap tap = gui.gameObject.AddComponent<MDobjectTap>();
@@ -59,8 +61,8 @@ namespace Player
 			GameObject jump = Obj("jumpButton");
 			Gui(jump, 400, 130, 60, 60);
 			// the 3D pads sit under the touch game's joystick rects
-			MD3dJoystick padL = Nob("joystickBGL", hud, -0.373f, left, false);
-			MD3dJoystick padR = Nob("joystickBGR", hud, 0.375f, right, true);
+			MD3dJoystick padL = Nob("joystickBGL", hud, -0.486f, left, false);
+			MD3dJoystick padR = Nob("joystickBGR", hud, 0.489f, right, true);
 			manager.joysticksNobs = new[] { padL, padR };
 			manager.joysticksElements = new[] { padL.transform, padR.transform };
 			manager.joysticksElementsDissmisPositions = new[] { padL.transform.position + Vector3.up * -5, padR.transform.position + Vector3.up * -5 };
@@ -158,7 +160,7 @@ namespace Player
 
 		static MD3dJoystick Nob(string name, Transform hud, float x, Joystick target, bool alsoFire)
 		{
-			MD3dJoystick nob = Obj(name, hud, x, 0, 0.031f).AddComponent<MD3dJoystick>();
+			MD3dJoystick nob = Obj(name, hud, x, 0, -0.047f).AddComponent<MD3dJoystick>();
 			nob.targetJoystick = target;
 			nob.alsoFire = alsoFire;
 			nob.activeTap = Look(Obj("activeTap", nob.transform));

@@ -13,7 +13,8 @@ namespace Player
 		public static bool touch;
 		public static TextWriter output = Console.Out;
 
-		public static void Start(string platform, string prefs)
+		// screen: WIDTHxHEIGHT, or null for the platform's own size
+		public static void Start(string platform, string prefs, string screen = null)
 		{
 			Engine.Reset();
 			GameCenterBinding.Reset();
@@ -22,6 +23,12 @@ namespace Player
 			Application.platform = touch ? RuntimePlatform.IPhonePlayer : RuntimePlatform.LinuxPlayer;
 			Screen.width = touch ? 480 : 1024;
 			Screen.height = touch ? 320 : 768;
+			if (screen != null)
+			{
+				string[] size = screen.Split('x');
+				Screen.width = int.Parse(size[0]);
+				Screen.height = int.Parse(size[1]);
+			}
 			Engine.RegisterScene("intro", MenuScenes.Intro);
 			Engine.RegisterScene("sceneLoader", MenuScenes.SceneLoader);
 			Engine.RegisterScene("MainMenu", MenuScenes.MainMenu);

@@ -125,6 +125,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void LargeTouchScreenMovesThePadsAndTheJoysticksFollowThem()
+		{
+			using (Session s = Playing("IPhonePlayer 1024x768", "cameraMode", "dynamic"))
+			{
+				Vector3 pad = GameObject.Find("GUIcamera").camera.WorldToScreenPoint(GameObject.Find("joystickBGL").transform.position);
+				Assert.True(Find<GUITexture>("LeftJoystick").pixelInset.Contains(pad));
+				Assert.True(pad.x > 100);
+				s.Run("touch 114 110", "touch 114 150", "wait 1", "untouch");
+				Assert.True(pawn.position.z > 2);
+				s.Run("touch 912 105", "touch 960 105");
+				Assert.True(controller.isFiring);
+				Assert.True(pawn.forward.x > 0.5f);
+				s.Run("untouch", "touch 410 200");
+				Assert.True(controller.isJumping);
+			}
+		}
+
+		[Fact]
 		public void StandingAndFiringKillsTheEnemyAheadWithReusedBullets()
 		{
 			using (Session s = Playing())

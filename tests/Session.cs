@@ -16,6 +16,7 @@ namespace Tests
 		public readonly StringWriter log = new StringWriter();
 		public readonly string prefs;
 
+		// platform: its name, and a screen size after it if not the platform's own ("IPhonePlayer 1024x768");
 		// seeds saved settings (key, value pairs) before the game starts
 		public Session(string platform = "desktop", string prefs = null, params object[] saved)
 		{
@@ -28,7 +29,8 @@ namespace Tests
 			}
 			Console.SetOut(log);
 			Game.output = log;
-			Game.Start(platform, this.prefs);
+			string[] words = platform.Split(' ');
+			Game.Start(words[0], this.prefs, words.Length > 1 ? words[1] : null);
 		}
 
 		public void Run(params string[] commands)
