@@ -108,6 +108,12 @@ namespace Player
 					Input.Type(rest.Replace("\\b", "\b"));
 					Settle(0);
 					break;
+				case "peer":
+					// another device joins or leaves the Game Center match
+					if (words[1] == "join") GameCenterMultiplayerManager.peerConnected(words[2]);
+					else GameCenterMultiplayerManager.peerDisconnected(words[2]);
+					Settle(0);
+					break;
 				case "pause":
 					Engine.Broadcast("OnApplicationPause", true);
 					Settle(0);

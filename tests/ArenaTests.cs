@@ -223,6 +223,19 @@ namespace Tests
 			}
 		}
 
+		[Fact]
+		public void PeerInTheMatchSendsTheEnemiesToTheirNetworkTarget()
+		{
+			using (Session s = Playing())
+			{
+				s.Run("axis Vertical 1", "wait 1", "axis Vertical 0", "peer join p2", "wait 1");
+				Assert.True(MDdata.Instance.isMultiplayer);
+				Assert.All(enemies, e => Assert.Equal(e.network.enemyTarget, e.GetComponent<NavMeshAgent>().destination));
+				s.Run("peer leave p2", "wait 1");
+				Assert.All(enemies, e => Assert.Equal(GameObject.Find("character").transform.position, e.GetComponent<NavMeshAgent>().destination));
+			}
+		}
+
 		[Theory]
 		[InlineData("easy", 1.2f, 8)]
 		[InlineData("hard", 1.8f, 12)]

@@ -230,10 +230,6 @@ namespace Tests
 				Assert.Contains("Game Center achievements: 0", log);
 				Assert.Contains("OpenURL: http://www.studio.example", log);
 				Assert.True(MDdata.Instance.isServer);
-				GameCenterMultiplayerManager.peerConnected("peer");
-				Assert.True(MDdata.Instance.isMultiplayer);
-				GameCenterMultiplayerManager.peerDisconnected("peer");
-				Assert.False(MDdata.Instance.isMultiplayer);
 			}
 		}
 	}
