@@ -105,5 +105,17 @@ namespace Tests
 				Assert.Equal("Hello, dragon!", s.Text("NPCline"));
 			}
 		}
+
+		[Fact]
+		public void OnTheTouchGameATapTalksToTheNpcAsAClickDoes()
+		{
+			using (Session s = Level("IPhonePlayer"))
+			{
+				s.Run("wait 6", "touch confirmButton", "untouch", "touch NPCtalk", "untouch");
+				Assert.Equal("Hello, dragon!", s.Text("NPCline"));
+				s.Run("touch nextButton", "untouch", "touch nextButton", "untouch", "touch nextButton", "untouch");
+				Assert.Null(GameObject.Find("NPCdialog"));
+			}
+		}
 	}
 }

@@ -67,10 +67,11 @@ namespace Tests
 		}
 
 		// the test level, the frame it has loaded
-		public static Session Level()
+		public static Session Level(string platform = "desktop")
 		{
-			Session s = Menu();
-			s.Run("click level1", "click playButton");
+			Session s = Menu(platform);
+			if (platform == "desktop") s.Run("click level1", "click playButton");
+			else s.Run("touch level1", "untouch", "touch playButton", "untouch");
 			for (int i = 0; i < 500 && Application.loadedLevelName != "level1"; i++) Engine.Frame();
 			return s;
 		}

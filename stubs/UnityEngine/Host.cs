@@ -39,9 +39,10 @@ namespace UnityEngine
 		}
 		public static void Type(string text) { typed += text; }
 
-		// one finger: it begins, moves while down, or ends
+		// one finger: it begins, moves while down, or ends; as on Unity's touch devices, it also stands for the mouse
 		public static void SetTouch(Vector2 position)
 		{
+			mousePosition = position;
 			if (touchList.Count == 0) touchList.Add(new Touch { position = position, phase = TouchPhase.Began });
 			else
 			{
@@ -76,7 +77,10 @@ namespace UnityEngine
 		public static bool GetButton(string name) { return held.Contains(name); }
 		public static bool GetButtonDown(string name) { return down.Contains(name); }
 		public static bool GetButtonUp(string name) { return up.Contains(name); }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && down.Contains("Fire1"); }
+		public static bool GetMouseButtonDown(int button)
+		{
+			return button == 0 && (down.Contains("Fire1") || touchList.Count > 0 && touchList[0].phase == TouchPhase.Began);
+		}
 		public static int touchCount { get { return touchList.Count; } }
 		public static Touch[] touches { get { return touchList.ToArray(); } }
 	}
