@@ -40,6 +40,9 @@ namespace Tests
 				Assert.Equal(3, enemies.Length);
 				Assert.Equal("arena1", MDdata.Instance.currentLevel);
 			}
+			// on a small screen the desktop game hides the jump button as well
+			using (Session s = Arena("desktop 480x320"))
+				Assert.Null(GameObject.Find("jumpButton"));
 		}
 
 		[Fact]

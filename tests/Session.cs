@@ -54,7 +54,8 @@ namespace Tests
 		public static Session Arena(string platform = "desktop", params object[] saved)
 		{
 			Session s = Menu(platform, saved);
-			s.Run(platform == "desktop" ? "click arena1" : "touch arena1", "untouch", platform == "desktop" ? "click playButton" : "touch playButton", "untouch", "wait 3");
+			bool desktop = platform.StartsWith("desktop");
+			s.Run(desktop ? "click arena1" : "touch arena1", "untouch", desktop ? "click playButton" : "touch playButton", "untouch", "wait 3");
 			return s;
 		}
 

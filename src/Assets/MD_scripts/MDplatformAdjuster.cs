@@ -169,6 +169,7 @@ public class MDplatformAdjuster : MonoBehaviour {
 				GUIfire = GameObject.Find("fireButton").GetComponent<GUITexture>();
 				GUIjoystick3DL = GameObject.Find("joystickBGL");
 				GUIjoystick3DR = GameObject.Find("joystickBGR");
+				jumpTexture = GameObject.Find("jumpButton").GetComponent<GUITexture>();
 
 				Rect tmpRect = new Rect(0.0f, 0.0f, 0.0f, 0.0f);
 
@@ -232,7 +233,7 @@ public class MDplatformAdjuster : MonoBehaviour {
 		}
 		
 		//GAME STANDALONE -------------------------------------------------------------
-		if (_gameType == gameType.Standalone)
+		if (_sceneType == sceneType.Game && _gameType == gameType.Standalone)
 		{
 			leftJoystick.gameObject.SetActiveRecursively(false);
 			rightJoystick.gameObject.SetActiveRecursively(false);
