@@ -110,6 +110,10 @@ namespace Tests
 				Assert.Equal(GameObject.Find("camTarget").transform.position.x, Camera.main.transform.position.x, 0);
 				s.Run("untouch", "touch 430 160");
 				Assert.True(controller.isJumping);
+				// going on after a pause brings back the joysticks, not the third person's look pad and fire button
+				s.Run("untouch", "pause", "touch restartButton", "untouch", "wait 4");
+				Assert.True(Find<Joystick>("RightJoystick").enabled);
+				Assert.False(Find<Joystick>("lookPad").enabled || Find<fireButton>("fireButton").enabled);
 			}
 		}
 

@@ -183,7 +183,7 @@ public class MD3DHUDmanager : MonoBehaviour {
 	public void activateInteraction(){
 		foreach(Behaviour toActivate in componentsToDeactivate){
 			if(MDdata.Instance.cameraMode != "TPP"){
-				if(toActivate.gameObject.name != "lookPad" || toActivate.gameObject.name != "fireButton"){
+				if(toActivate.gameObject.name != "lookPad" && toActivate.gameObject.name != "fireButton"){
 					toActivate.enabled = true;
 				}
 			}else if(MDdata.Instance.cameraMode == "TPP" && toActivate.gameObject.name != "RightJoystick"){
