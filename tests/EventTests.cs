@@ -201,6 +201,11 @@ namespace Tests
 				Assert.All(MDsoundPlayer.Instance.channels, c => Assert.Equal(0.4f, c.source.volume, 3));
 				MDsoundPlayer.Instance.stopSound(loop);
 				Assert.False(locked.locked || locked.source.isPlaying);
+				// with every channel locked a further sound finds none and is dropped
+				foreach (audioChannel c in MDsoundPlayer.Instance.channels) MDsoundPlayer.Instance.playSound(loop, -1, null, true, true);
+				MDsoundPlayer.Instance.playSound(new AudioClip("late"), -1);
+				Assert.All(MDsoundPlayer.Instance.channels, c => Assert.Equal(loop, c.source.clip));
+				MDsoundPlayer.Instance.stopSound(loop);
 				AudioSource a = GameObject.Find("musicA").audio, b = GameObject.Find("musicB").audio;
 				GALRARIX.MDpublicFunctions.changeMusic("idle", 0, 1);
 				MDmusicPlayer.Instance.setPitch(0.2f);

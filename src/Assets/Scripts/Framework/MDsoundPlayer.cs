@@ -29,7 +29,8 @@ public class MDsoundPlayer : MonoBehaviour
 		if(channel.locked)
 		{
 			currentChannel++;
-			playSound(clip, volume, source, locked, loop, pitch);
+			if(System.Array.Exists(channels, c => !c.locked))
+				playSound(clip, volume, source, locked, loop, pitch);
 		}
 		else
 		{
