@@ -129,7 +129,7 @@ namespace Tests
 				events.enemiesToKill = 100;
 				events.secondsToEnd = 60;
 				s.Run("click confirmButton");
-				Assert.Equal("0:60", s.Text("timer"));
+				Assert.Equal("1:0", s.Text("timer"));
 				s.Run("wait 2");
 				Assert.Equal("0:58", s.Text("timer"));
 				s.Run("wait 60");

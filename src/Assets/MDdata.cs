@@ -353,7 +353,7 @@ public class MDdata : MonoBehaviour {
 		
 		
 		//done loading achivements
-		Debug.Log("Loaded records: "+records);
+		Debug.Log("Loaded records: "+string.Join(", ", System.Array.ConvertAll(records, r => r.ToString())));
 		
 		//works on networking
 		GameCenterMultiplayerManager.playerConnected += playerConnected;
@@ -398,7 +398,7 @@ public class MDdata : MonoBehaviour {
 			for(int i=0; i<=maxRecords-1; i++)
 				records[i]=finalRecords[i];
 			
-			Debug.Log("Sorted scores :" +records);
+			Debug.Log("Sorted scores :" +string.Join(", ", System.Array.ConvertAll(records, r => r.ToString())));
 			
 			storeData();
 		}
@@ -619,7 +619,7 @@ public class MDdata : MonoBehaviour {
 		if(sfxVolume<=0) sfxVolume=0;
 	}
 	
-	void OnEnabled() {
+	void OnEnable() {
 		GameCenterMultiplayerManager.playerConnected += playerConnected;
 		GameCenterMultiplayerManager.playerDisconnected += playerDisconnected;
 	}

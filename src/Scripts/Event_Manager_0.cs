@@ -85,7 +85,7 @@ public class MDeventManager : MonoBehaviour {
 			spawners = transform.GetComponentsInChildren<MDenemySpawner>();
 			initialized = false;
 			comboSystemActive = true;
-			updateWaves();
+			if(eventWaves.Length > 0) updateWaves();
 		}
 		
 		if(comboSystemActive){
@@ -202,8 +202,8 @@ public class MDeventManager : MonoBehaviour {
 				}
 			}
 		} else {
-			internalMinutes = (sec/60)-1;
-			internalSeconds = 60;
+			internalMinutes = sec/60;
+			internalSeconds = sec%60;
 			bool lastMinute = false;
 			for(int i=0; i<=sec; i++){
 				while(pause){
@@ -215,8 +215,8 @@ public class MDeventManager : MonoBehaviour {
 				}
 				yield return new WaitForSeconds(1);
 				internalSeconds--;
-				if(internalSeconds==0 && !lastMinute){
-					internalSeconds=60;
+				if(internalSeconds<0 && !lastMinute){
+					internalSeconds=59;
 					internalMinutes--;
 				}
 			}

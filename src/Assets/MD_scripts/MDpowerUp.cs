@@ -66,7 +66,7 @@ public class MDpowerUp : MonoBehaviour {
 					
 					lifeTime--;
 					
-					if (lifeTime <= 0)
+					if (lifeTime == 0)
 					{
 						StartCoroutine(kill());
 					}
@@ -110,6 +110,7 @@ public class MDpowerUp : MonoBehaviour {
 				}
 				
 				dieFX.Emit(220);
+				collider.enabled = false;
 				
 				StartCoroutine(kill());			
 			}

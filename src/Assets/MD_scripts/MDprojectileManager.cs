@@ -48,6 +48,7 @@ public class MDprojectileManager : MonoBehaviour {
 				if (currentProjectiles[a] != null && a == maxProjectiles - 1)
 				{
 					reusageCoroutine = true;
+					spawnProjectile(impactPoint, type);
 					break;
 				}
 			}
@@ -58,7 +59,7 @@ public class MDprojectileManager : MonoBehaviour {
 			currentProjectiles[currentProjectile].transform.position = impactPoint;
 			currentProjectile += 1;
 			
-			if (currentProjectile >= maxProjectiles - 1)
+			if (currentProjectile >= maxProjectiles)
 			{
 				currentProjectile = 0;
 			}

@@ -25,7 +25,7 @@ public class dialogNext : MonoBehaviour
 		if(enlarge)
 		{
 			myTransform.localScale = Vector3.Lerp(myTransform.localScale, largeScale, Time.deltaTime * 8.0f);
-			if(myTransform.localScale.x >= largeScale.x - 0.5f)
+			if(myTransform.localScale.x >= largeScale.x - 0.05f)
 			{
 				enlarge = false;
 			}
@@ -33,7 +33,7 @@ public class dialogNext : MonoBehaviour
 		else
 		{
 			myTransform.localScale = Vector3.Lerp(myTransform.localScale, basicScale, Time.deltaTime * 8.0f);
-			if(myTransform.localScale.x <= basicScale.x + 0.5f)
+			if(myTransform.localScale.x <= basicScale.x + 0.05f)
 			{
 				enlarge = true;
 			}

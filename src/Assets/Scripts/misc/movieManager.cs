@@ -24,7 +24,7 @@ public class movieManager : MonoBehaviour
 		actorsInitialPositions = new Vector3[movieActors.Length];
 		for(int i = 0; i <= movieActors.Length - 1; i ++)
 		{
-			actorsInitialPositions[i] = movieActors[i].gameObject.transform.position;
+			actorsInitialPositions[i] = movieActors[i].pawn.transform.position;
 		}
 		
 		for(int i = 0; i <= keyFrames.Length - 1; i ++)

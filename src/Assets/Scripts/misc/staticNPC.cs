@@ -38,7 +38,7 @@ public class staticNPC : MonoBehaviour
 			targeter.LookAt(playerTransform, new Vector3(0, 1000, 0));
 			
 			Quaternion q = transform.rotation;
-			q.eulerAngles = Vector3.Lerp(new Vector3(0, q.eulerAngles.y, q.eulerAngles.z), targeter.rotation.eulerAngles, Time.deltaTime * 2.0f);
+			q = Quaternion.Lerp(Quaternion.Euler(0, q.eulerAngles.y, q.eulerAngles.z), targeter.rotation, Time.deltaTime * 2.0f);
 			
 			transform.rotation = q;
 		}

@@ -95,7 +95,7 @@ public class MDAIhandler : MonoBehaviour {
 		player.SendMessage("takeReward", reward);
 		if(dropPercent != 0 && !isClient){
 			int lottery = Random.Range(0, 100);
-			if(lottery <= dropPercent){
+			if(lottery < dropPercent){
 				lottery = Random.Range(0, drops.Length);
 				GameObject tmpPowerUp = Instantiate(drops[lottery], transform.position, Quaternion.identity) as GameObject;
 				tmpPowerUp.transform.parent = myCollider.transform.parent;				

@@ -97,6 +97,7 @@ public class MDPlayer : MonoBehaviour {
 			soundDamage.audio.Play();
 			health -= dmg.damage;
 			if(health <= 0){
+				health = 0;
 				recall("normal");
 			}
 			// Update HUD
@@ -169,7 +170,7 @@ public class MDPlayer : MonoBehaviour {
 		bool blink = false;
 		bool matSwitch = false;
 		for(int i = 0; i <= t*2; i++){
-			if(t-i == 3)
+			if(t*2-i == 6)
 				blink = true;
 			if(blink){
 				if(matSwitch == false){
@@ -210,7 +211,7 @@ public class MDPlayer : MonoBehaviour {
 		bool blink = false;
 		bool matSwitch = false;
 		for(int i = 0; i <= t*2; i++){
-			if(t-i == 3)
+			if(t*2-i == 6)
 				blink = true;
 			if(blink){
 				Debug.Log("Blink active");
