@@ -38,10 +38,10 @@ public class MDkeyDependentObject : MonoBehaviour {
 				}
 				break;
 			case effect.DeactivateCollider:
-				((gameObject.GetComponent(typeof(Collider)) as Collider)).enabled = false;
+				collider.enabled = false;
 				break;
 			case effect.ActivateCollider:
-				((gameObject.GetComponent(typeof(Collider))) as Collider).enabled = true;
+				collider.enabled = true;
 				break;
 			}
 		}

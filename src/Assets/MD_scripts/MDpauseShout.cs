@@ -45,11 +45,11 @@ public class MDpauseShout : MonoBehaviour {
 	//-------------------------------------------------------------------------------
 	IEnumerator count() 
 	{
-		int tmp = 3;
+		int secondsLeft = 3;
 		for(int i = 0; i <= 2; i++)
 		{
-			countToStart.text = tmp + string.Empty;
-			tmp -= 1;
+			countToStart.text = secondsLeft + string.Empty;
+			secondsLeft -= 1;
 			yield return new WaitForSeconds(1.0f);
 		}
 		
@@ -86,8 +86,7 @@ public class MDpauseShout : MonoBehaviour {
 			gameObject.BroadcastMessage("enemyChangeRate", rate, SendMessageOptions.DontRequireReceiver);
 			StartCoroutine(countToTimeReturn(time));
 			
-			Color theTint = new Color(0.0f, 0.5f, 0.5f, 0.5f);
-			MD3DHUDmanager.Instance.setPPcolor(theTint);
+			MD3DHUDmanager.Instance.setPPcolor(new Color(0.0f, 0.5f, 0.5f, 0.5f));
 
 			MDmusicPlayer.Instance.setPitch(0.2f);
 			

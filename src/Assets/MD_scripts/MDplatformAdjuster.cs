@@ -57,13 +57,10 @@ public class MDplatformAdjuster : MonoBehaviour {
 				Vector3 tmpScale = new Vector3(0.0f, 0.0f, 0.0f);
 				Rect tmpRect = new Rect(0.0f, 0.0f, 0.0f, 0.0f);
 
-				Vector3 tmpVector = new Vector3(0.0f, 0.0f, 0.0f);
 				if (_gameType == gameType.Game)
 				{
-					tmpVector = new Vector3(0.714807f, 0.714807f, 0.714807f);
-					dialogRoot.transform.localScale = tmpVector;
-					tmpVector = new Vector3(0.0f, -0.962391f, -0.0336570f);
-					dialog.transform.localPosition = tmpVector;
+					dialogRoot.transform.localScale = new Vector3(0.714807f, 0.714807f, 0.714807f);
+					dialog.transform.localPosition = new Vector3(0.0f, -0.962391f, -0.0336570f);
 					//GUImain------------------------------------------------------
 					tmpPosition = GUImain.transform.localPosition;
 					tmpScale = GUImain.transform.localScale;
@@ -112,11 +109,9 @@ public class MDplatformAdjuster : MonoBehaviour {
 					GUIjoystick3DL.transform.localScale = tmpScale;
 					GUIjoystick3DR.transform.localScale = tmpScale;
 					
-					tmpPosition = new Vector3(-0.5575867f, 0.000006270273f, -0.09885396f);
-					GUIjoystick3DL.transform.localPosition = tmpPosition;
+					GUIjoystick3DL.transform.localPosition = new Vector3(-0.5575867f, 0.000006270273f, -0.09885396f);
 					
-					tmpPosition = new Vector3(0.561271f, 0.000006270983f, -0.1048115f);
-					GUIjoystick3DR.transform.localPosition = tmpPosition;
+					GUIjoystick3DR.transform.localPosition = new Vector3(0.561271f, 0.000006270983f, -0.1048115f);
 					
 					//jump texture-------------------------------------------------
 					tmpRect = jumpTexture.pixelInset;
@@ -213,20 +208,15 @@ public class MDplatformAdjuster : MonoBehaviour {
 				mainCamera = GameObject.Find("Main Camera");
 				guiCamera = GameObject.Find("GUIcam"); 
 
-				Vector3 tmpVector = new Vector3(0.0f, 0.0f, 0.0f);
-				tmpVector = new Vector3(0.7717156f, 0.7717156f, 0.7717156f);
-				radialMenu.transform.localScale = tmpVector;
-				tmpVector = new Vector3(0.714807f, 0.714807f, 0.714807f);
-				dialogRoot.transform.localScale = tmpVector;
-				tmpVector = new Vector3(0.0f, -0.8288087f, -0.0336570f);
-				dialog.transform.localPosition = tmpVector;
-				tmpVector = mainCamera.transform.position;
-				tmpVector.z = -10.64528f;
-				mainCamera.transform.position = tmpVector;
+				radialMenu.transform.localScale = new Vector3(0.7717156f, 0.7717156f, 0.7717156f);
+				dialogRoot.transform.localScale = new Vector3(0.714807f, 0.714807f, 0.714807f);
+				dialog.transform.localPosition = new Vector3(0.0f, -0.8288087f, -0.0336570f);
+				Vector3 cameraPosition = mainCamera.transform.position;
+				cameraPosition.z = -10.64528f;
+				mainCamera.transform.position = cameraPosition;
 				mainCamera.GetComponent<Camera>().farClipPlane = 5.0f;
 
-				tmpVector = new Vector3(0.0f, -1.625275f, -9.98274f);
-				guiCamera.transform.position = tmpVector;
+				guiCamera.transform.position = new Vector3(0.0f, -1.625275f, -9.98274f);
 
 				done = true;
 			}

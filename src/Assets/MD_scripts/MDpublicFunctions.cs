@@ -112,28 +112,28 @@ public class MDpublicFunctions : MonoBehaviour {
 	}//end unpauseGame
 
 	//-------------------------------------------------------------------------------
-	public static void reportScoreToGameCenter(int sc)
+	public static void reportScoreToGameCenter(int score)
 	{
 		Debug.Log("Reporting score...");
 
 		if (MDdata.Instance != null)
 		{
-			MDdata.Instance.addRecord(sc);
+			MDdata.Instance.addRecord(score);
 
 			if (MDdata.Instance.difficulty == "easy")
 			{
-				GameCenterBinding.reportScore((long)sc, "0");
+				GameCenterBinding.reportScore(score, "0");
 			}
 			if (MDdata.Instance.difficulty == "normal")
 			{
-				GameCenterBinding.reportScore((long)sc, "1");
+				GameCenterBinding.reportScore(score, "1");
 			}
 			if (MDdata.Instance.difficulty == "hard")
 			{
-				GameCenterBinding.reportScore((long)sc, "2");
+				GameCenterBinding.reportScore(score, "2");
 			}
 
-			GameCenterBinding.reportScore((long)sc, "3");
+			GameCenterBinding.reportScore(score, "3");
 		}
 	}//end reportScoreToGameCenter
 

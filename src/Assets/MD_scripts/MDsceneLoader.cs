@@ -14,13 +14,11 @@ public class MDsceneLoader : MonoBehaviour {
 		
 		if (Screen.width > 480)
 		{
-			Vector3 tmp = Camera.main.transform.position;
-			tmp.z = -1.741001f;
-			Camera.main.transform.position = tmp;
+			Vector3 cameraPosition = Camera.main.transform.position;
+			cameraPosition.z = -1.741001f;
+			Camera.main.transform.position = cameraPosition;
 
-			tmp = menuStripes.transform.localScale;
-			tmp *= 1.5f;
-			menuStripes.transform.localScale = tmp;
+			menuStripes.transform.localScale *= 1.5f;
 		}
 		
 		Resources.UnloadUnusedAssets();

@@ -101,11 +101,7 @@ public class MDPlayer : MonoBehaviour {
 				recall("normal");
 			}
 			// Update HUD
-			float tmp = (float) health;
-			float tmp1 = (float) basicHealth;
-			float tmp2 = tmp / tmp1;
-			Vector3 lol = new Vector3(baseBarScale * tmp2, 1, 1);
-			healthBar3D.localScale = lol;
+			healthBar3D.localScale = new Vector3(baseBarScale * ((float) health / basicHealth), 1, 1);
 			MD3DHUDmanager.Instance.blinkPPcolor(Color.red, 5);
 		}
 	}
@@ -118,11 +114,7 @@ public class MDPlayer : MonoBehaviour {
 			lifes3D.text = string.Empty + lifes;
 			scores3D.text = string.Empty + score;
 			// Update health bar
-			float tmp = (float) health;
-			float tmp1 = (float) basicHealth;
-			float tmp2 = tmp / tmp1;
-			Vector3 lol = new Vector3(baseBarScale * tmp2, 1, 1);
-			healthBar3D.localScale = lol;
+			healthBar3D.localScale = new Vector3(baseBarScale * ((float) health / basicHealth), 1, 1);
 			StartCoroutine(ghostCountDown(ghostTime));
 			transform.position = recallPoint.position;
 			dead = false;
@@ -135,11 +127,7 @@ public class MDPlayer : MonoBehaviour {
 				lifes3D.text = string.Empty + lifes;
 				
 				// Update health bar
-				float tmp = (float) health;
-				float tmp1 = (float) basicHealth;
-				float tmp2 = tmp / tmp1;
-				Vector3 lol = new Vector3(baseBarScale * tmp2, 1, 1);
-				healthBar3D.localScale = lol;
+				healthBar3D.localScale = new Vector3(baseBarScale * ((float) health / basicHealth), 1, 1);
 				
 				StartCoroutine(ghostCountDown(ghostTime));
 			}else if(lifes <= 0 && MDeventManager.Instance._eventType != eventType.Survival){
@@ -240,11 +228,7 @@ public class MDPlayer : MonoBehaviour {
 	public void restoreHealth(){
 		health = basicHealth;
 		// Update health bar
-		float tmp = (float) health;
-		float tmp1 = (float) basicHealth;
-		float tmp2 = tmp / tmp1;
-		Vector3 lol = new Vector3(baseBarScale * tmp2, 1, 1);
-		healthBar3D.localScale = lol;
+		healthBar3D.localScale = new Vector3(baseBarScale * ((float) health / basicHealth), 1, 1);
 	}
 	
 	public void addLife(int lifesToAdd){
