@@ -11,7 +11,7 @@ public class MDcarouselMenu : MonoBehaviour
 	public bool touchAlreadyInUse = false;
 	public float menuRadius = 3;
 
-	private float radianStep;
+	private float angleStep;
 	private bool isSetUp = false;
 
 	public int step = 5;
@@ -50,20 +50,20 @@ public class MDcarouselMenu : MonoBehaviour
 		menuElementsComponents = new MDcarouselMenuElement[menuElements.Length];
 
 
-		radianStep = 360f/menuElements.Length;
-		float radian = 0;
+		angleStep = 360f/menuElements.Length;
+		float angle = 0;
 
-		int counter = 0;
+		int index = 0;
 
 		foreach (Transform Element in menuElements)
 		{
-			Element.Rotate(0, radian, 0);
+			Element.Rotate(0, angle, 0);
 			Element.Translate(0, 0, menuRadius);
 
-			menuElementsRotations[counter] = radian;
-			menuElementsComponents[counter] = Element.gameObject.GetComponent<MDcarouselMenuElement>();
-			radian += radianStep;
-			counter ++;
+			menuElementsRotations[index] = angle;
+			menuElementsComponents[index] = Element.gameObject.GetComponent<MDcarouselMenuElement>();
+			angle += angleStep;
+			index ++;
 
 			Element.gameObject.SendMessage("setup");
 		}
@@ -86,9 +86,7 @@ public class MDcarouselMenu : MonoBehaviour
 					if (isSetUp)
 					{
 
-						Quaternion nextRotation = new Quaternion();
-						nextRotation = Quaternion.Lerp(transform.rotation, desiredRotation.rotation, Time.deltaTime * rotationSpeed);
-						transform.rotation = nextRotation;
+						transform.rotation = Quaternion.Lerp(transform.rotation, desiredRotation.rotation, Time.deltaTime * rotationSpeed);
 
 						float outspeed = 0;
 
@@ -180,7 +178,7 @@ public class MDcarouselMenu : MonoBehaviour
 
 
 		desiredRotation.rotation = Quaternion.identity;
-		desiredRotation.Rotate(0 ,- (menuElementsRotations[step] + (radianStep * (0.5f * menuElements.Length))),0);
+		desiredRotation.Rotate(0 ,- (menuElementsRotations[step] + (angleStep * (0.5f * menuElements.Length))),0);
 
 		foreach (MDcarouselMenuElement EachMenu in menuElementsComponents)
 		{

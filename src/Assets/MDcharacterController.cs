@@ -86,8 +86,8 @@ public class MDcharacterController : MonoBehaviour
 		{
 
 			
-			Vector3 v3 = new Vector3(0, 0, 0);
-			Vector3 v33 = new Vector3(0, 0, 0);
+			Vector3 movement = new Vector3(0, 0, 0);
+			Vector3 aimPosition = new Vector3(0, 0, 0);
 			
 		//walk	
 			
@@ -96,77 +96,77 @@ public class MDcharacterController : MonoBehaviour
 				
 				if (MDdata.Instance.cameraMode != "TPP")
 				{
-					v3.x = Input.GetAxis("Horizontal");
-					v3.z = Input.GetAxis("Vertical");
-					v3.y = 0;
+					movement.x = Input.GetAxis("Horizontal");
+					movement.z = Input.GetAxis("Vertical");
+					movement.y = 0;
 		
-					if (v3.magnitude >= 1)
+					if (movement.magnitude >= 1)
 					{
-						v3.Normalize();
+						movement.Normalize();
 					}
-		v3 *= movementSensitivity;
+		movement *= movementSensitivity;
 		
 					if (isJumping)
 					{
-						v3 *= 2;
+						movement *= 2;
 					}
 		
 					if (MDPlayer.Instance.bullMode && (!isJumping))
 					{
-					v3 *= 2;
+					movement *= 2;
 					}
 		
-				myTransform.position = transform.position + v3;
+				myTransform.position = transform.position + movement;
 				}
 				else if (MDdata.Instance.cameraMode == "TPP")
 				{
 		
 			
-					v3 = Camera.main.transform.forward * Input.GetAxis("Vertical");
-					v3 += Camera.main.transform.right * Input.GetAxis("Horizontal");
+					movement = Camera.main.transform.forward * Input.GetAxis("Vertical");
+					movement += Camera.main.transform.right * Input.GetAxis("Horizontal");
 			
-					v3.y = 0;
+					movement.y = 0;
 						
-						if (v3.magnitude >= 1)
+						if (movement.magnitude >= 1)
 						{
-							v3.Normalize();
+							movement.Normalize();
 						}
-						v3 *= movementSensitivity;
+						movement *= movementSensitivity;
 						
 						if (isJumping)
 						{
-							v3 *= 2;
+							movement *= 2;
 						}
 						
 						if (MDPlayer.Instance.bullMode && (!isJumping))
 						{
-						v3 *= 2;
+						movement *= 2;
 						}
 						
-						myTransform.position = transform.position + v3;
+						myTransform.position = transform.position + movement;
 				}
 				
 				
 			}
 			else//kontroler android
 			{
-			v3 = Camera.main.transform.TransformDirection(new Vector3(walkJoy.position.x, 0, walkJoy.position.y));
-			v3.y = 0;
-		v3.Normalize();
+			movement = Camera.main.transform.TransformDirection(new Vector3(walkJoy.position.x, 0, walkJoy.position.y));
+			movement.y = 0;
+		movement.Normalize();
 		
-			v3 *= movementSensitivity;
+			movement *= movementSensitivity;
 		
 		if (isJumping)
 		{
-			v3 *= 2;
+			movement *= 2;
 		}
 		
 		if (MDPlayer.Instance.bullMode)
 		{
-		v3 *= 1.5f;
+		movement *= 1.5f;
 		}
 		
-		myTransform.position = transform.position + v3;
+		myTransform.position = transform.position + movement;
 			}
 			
 			
@@ -179,13 +179,13 @@ public class MDcharacterController : MonoBehaviour
 					Vector3 vecDelta = Vector3.zero;
 					if (MDdata.Instance.cameraMode == "TPP")
 					{
-						v3 = Camera.main.transform.forward * Input.GetAxis("Mouse Y") * mouseSensitivity;
-						v3 += Camera.main.transform.right * Input.GetAxis("Mouse X") * mouseSensitivity;
+						movement = Camera.main.transform.forward * Input.GetAxis("Mouse Y") * mouseSensitivity;
+						movement += Camera.main.transform.right * Input.GetAxis("Mouse X") * mouseSensitivity;
 						
-						v3.y = 0;
+						movement.y = 0;
 						
 						target.transform.position = myTransform.position + myTransform.forward * 10;
-						target.transform.Translate(v3);
+						target.transform.Translate(movement);
 						
 						vecDelta = target.transform.position;
 						vecDelta.y = 0;
@@ -235,11 +235,11 @@ public class MDcharacterController : MonoBehaviour
                     {
                         isFiring = true;
                     
-                        v33 = transform.position;
-                        v33.x += lookJoy.position.x;
-                        v33.z += lookJoy.position.y;
-                        v33.y = 0;
-                        target.position = v33;
+                        aimPosition = transform.position;
+                        aimPosition.x += lookJoy.position.x;
+                        aimPosition.z += lookJoy.position.y;
+                        aimPosition.y = 0;
+                        target.position = aimPosition;
 
                         targeter.transform.LookAt(target);
                         myTransform.rotation = Quaternion.Lerp(transform.rotation, targeter.transform.rotation, Time.deltaTime * 15);
@@ -248,9 +248,9 @@ public class MDcharacterController : MonoBehaviour
                     {
                     isFiring = false;
                     
-                        if (v3 != new Vector3(0, 0, 0))
+                        if (movement != new Vector3(0, 0, 0))
                         {
-                            target.transform.localPosition = transform.position + v3 * 100;
+                            target.transform.localPosition = transform.position + movement * 100;
                         }
                         else
                         {
@@ -266,14 +266,14 @@ public class MDcharacterController : MonoBehaviour
                 {
                 	    if (lookPad.position != new Vector2 (0, 0))
                 	    {
-                	    v33 = transform.position;
+                	    aimPosition = transform.position;
                 	    
-                	    v33 += Camera.main.transform.forward * 10;
-                	    v33 += Camera.main.transform.right * lookPad.position.x * 30;
+                	    aimPosition += Camera.main.transform.forward * 10;
+                	    aimPosition += Camera.main.transform.right * lookPad.position.x * 30;
                 	    
-                	    v33.y = 0;
+                	    aimPosition.y = 0;
 					  	
-                	    target.position = v33;
+                	    target.position = aimPosition;
                 	    
                 	    targeter.transform.LookAt(target);
                     	myTransform.rotation = Quaternion.Lerp(transform.rotation, targeter.transform.rotation, Time.deltaTime * 5);
@@ -281,7 +281,7 @@ public class MDcharacterController : MonoBehaviour
                 	    }
                 	    else
                 	    {
-						if (v3 != Vector3.zero)
+						if (movement != Vector3.zero)
                     	{
                             target.transform.localPosition = transform.position + transform.forward;
                         }
@@ -395,21 +395,17 @@ public class MDcharacterController : MonoBehaviour
 			if (isJumping)
 			{	
 				SphereCollider collider = gameObject.collider as SphereCollider;
-				Vector3 temp = new Vector3(0, COG.transform.position.y + 0.1f, 0);
-				collider.center = (temp);
+				collider.center = new Vector3(0, COG.transform.position.y + 0.1f, 0);
 			}
 
 
-		Color lerpShadowColor;
         if ((changingShadow)&&(isJumping))
                 {
-                    lerpShadowColor = Color.Lerp(blobShadow.material.color, shadowJump, Time.deltaTime * 5);
-                    blobShadow.material.color = lerpShadowColor;
+                    blobShadow.material.color = Color.Lerp(blobShadow.material.color, shadowJump, Time.deltaTime * 5);
                 }
                 else
                 {
-                    lerpShadowColor = Color.Lerp(blobShadow.material.color, basicShadowColor, Time.deltaTime * 5);
-                    blobShadow.material.color = lerpShadowColor;
+                    blobShadow.material.color = Color.Lerp(blobShadow.material.color, basicShadowColor, Time.deltaTime * 5);
                 }
 		}
 		}

@@ -30,7 +30,7 @@ public class MDdragonCustomize : MonoBehaviour {
 	
 		objectPawn.animation.Play("jump");
 		currentSkin=i;
-		foreach(Renderer ext in examplePawn ) ext.material = skins[i];
+		foreach(Renderer mesh in examplePawn ) mesh.material = skins[i];
 		nameTXT.text=skinName[i];
 		
 		MDdata.Instance.currentSkin=i;

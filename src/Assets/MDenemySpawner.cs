@@ -13,7 +13,7 @@ public class MDenemySpawner : MonoBehaviour {
 	
 	private MDAIhandler AIhandler;
 	private NavMeshAgent AIagent;
-	private navMeshDestination AIdesitnation;
+	private navMeshDestination AIdestination;
 	
 	private bool pause;
 	
@@ -48,7 +48,7 @@ public class MDenemySpawner : MonoBehaviour {
 			currentEnemy = Instantiate(enemy,transform.position,transform.rotation) as GameObject;
 			currentEnemy.transform.parent = gameObject.transform;
 			AIagent=currentEnemy.GetComponent<NavMeshAgent>();
-			AIdesitnation=currentEnemy.GetComponent<navMeshDestination>();
+			AIdestination=currentEnemy.GetComponent<navMeshDestination>();
 			AIhandler=currentEnemy.GetComponent<MDAIhandler>();
 			if(MDdata.Instance.pause){
 				currentEnemy.SendMessage("gameStop");
@@ -62,11 +62,11 @@ public class MDenemySpawner : MonoBehaviour {
 				AIagent=currentEnemy.GetComponent<NavMeshAgent>();
 				AIagent.enabled=true;
 			}
-			if(AIdesitnation!=null)
-				AIdesitnation.enabled=true;
+			if(AIdestination!=null)
+				AIdestination.enabled=true;
 			else{
-				AIdesitnation=currentEnemy.GetComponent<navMeshDestination>();
-				AIdesitnation.enabled=true;
+				AIdestination=currentEnemy.GetComponent<navMeshDestination>();
+				AIdestination.enabled=true;
 			}
 			if(AIhandler!=null)
 				AIhandler.enabled=true;

@@ -52,7 +52,7 @@ public class MDeventManager : MonoBehaviour {
 	private Transform comboDisplayTransform;
 	private Vector3 basicComboDisplayScale;
 
-	private bool shouldScaleComboDiaply = true;
+	private bool shouldScaleComboDisplay = true;
 	
 	public Material goldTXT;
 	public Material redTXT;
@@ -95,12 +95,12 @@ public class MDeventManager : MonoBehaviour {
 					comboCounter-=0.5f;
 				}
 				comboDisplay.renderer.material = redTXT;
-				shouldScaleComboDiaply = true;
+				shouldScaleComboDisplay = true;
 				comboStep = 0;
 				comboDisplay.text = "HIT: x" + comboStep;
 			}
 		}
-		if(shouldScaleComboDiaply){
+		if(shouldScaleComboDisplay){
 			comboDisplayTransform.localScale = Vector3.Lerp(comboDisplayTransform.localScale , Vector3.zero, Time.deltaTime * 1f);
 		} else {
 			comboDisplayTransform.localScale = Vector3.Lerp(comboDisplayTransform.localScale , basicComboDisplayScale, Time.deltaTime * 1f);
@@ -169,7 +169,7 @@ public class MDeventManager : MonoBehaviour {
 			comboStep++;
 			if(comboStep >= 2){
 				comboDisplayTransform.localScale = basicComboDisplayScale * 1.5f;
-				shouldScaleComboDiaply = false;
+				shouldScaleComboDisplay = false;
 				comboDisplay.text = "HIT: x" + comboStep;
 				comboDisplay.renderer.material = goldTXT;
 			}

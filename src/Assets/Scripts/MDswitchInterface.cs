@@ -17,12 +17,12 @@ public class MDswitchInterface : MonoBehaviour {
 	public int _switchID;
 	public int _switchValue;
 	
-	public void updateSwitchInterface(int sV)
+	public void updateSwitchInterface(int switchValue)
 	{
 		//equal
 		if(_conditionType == conditionType.Equal)
 		{
-			if(interfaceValue == sV)
+			if(interfaceValue == switchValue)
 			{
 				executeEffect();
 			}
@@ -32,7 +32,7 @@ public class MDswitchInterface : MonoBehaviour {
 		//lower
 		if(_conditionType == conditionType.Lower)
 		{
-			if(interfaceValue < sV)
+			if(interfaceValue < switchValue)
 			{
 				executeEffect();
 			}
@@ -41,7 +41,7 @@ public class MDswitchInterface : MonoBehaviour {
 		//higher
 		if(_conditionType == conditionType.Higher)
 		{
-			if(interfaceValue > sV)
+			if(interfaceValue > switchValue)
 			{
 				executeEffect();
 			}
@@ -50,7 +50,7 @@ public class MDswitchInterface : MonoBehaviour {
 		//range
 		if(_conditionType == conditionType.Range)
 		{
-			if(sV >= interfaceRange.x && sV <= interfaceRange.y)
+			if(switchValue >= interfaceRange.x && switchValue <= interfaceRange.y)
 			{
 				executeEffect();
 			}

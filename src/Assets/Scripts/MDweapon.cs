@@ -29,7 +29,7 @@ public class MDweapon : MonoBehaviour {
 	private GameObject[] currentBullets;
 	private Transform[] currentBulletsTransforms;
 	private MDbullet[] currentBulletsBehavior;
-	private MDnapalm[] currentBulletsBehavior2;
+	private MDnapalm[] currentNapalmBehavior;
 	private bool reusageCoroutine;
 	private int currentBullet;
 	
@@ -47,7 +47,7 @@ public class MDweapon : MonoBehaviour {
 		currentBullets = new GameObject[bulletsCount];
 		currentBulletsTransforms = new Transform[bulletsCount];
 		currentBulletsBehavior = new MDbullet[bulletsCount];
-		currentBulletsBehavior2 = new MDnapalm[bulletsCount];
+		currentNapalmBehavior = new MDnapalm[bulletsCount];
 		
 		cooldownBar = GameObject.Find("cooldownBar").transform;
 	}
@@ -144,7 +144,7 @@ public class MDweapon : MonoBehaviour {
 										}
 										else
 										{
-											currentBulletsBehavior2[i] = bullet.transform.FindChild("napalmPawn").GetComponent<MDnapalm>();
+											currentNapalmBehavior[i] = bullet.transform.FindChild("napalmPawn").GetComponent<MDnapalm>();
 										}
 										
 										//update ammo if neccessary
@@ -177,11 +177,11 @@ public class MDweapon : MonoBehaviour {
 								}
 								else
 								{
-									currentBulletsBehavior2[currentBullet].turnOn();
+									currentNapalmBehavior[currentBullet].turnOn();
 									
-									Vector3 sp = shooter.position;
-									sp.y = 0.3f;
-									currentBulletsTransforms[currentBullet].position = sp;
+									Vector3 spawnPosition = shooter.position;
+									spawnPosition.y = 0.3f;
+									currentBulletsTransforms[currentBullet].position = spawnPosition;
 									currentBulletsTransforms[currentBullet].rotation = shooter.rotation;
 								}
 								

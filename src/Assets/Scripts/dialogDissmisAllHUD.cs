@@ -5,9 +5,9 @@ public class dialogDissmisAllHUD : MonoBehaviour
 {
 	void OnEnable()
 	{
-		StartCoroutine(tmp());
+		StartCoroutine(dissmisAfterDelay());
 	}
-	IEnumerator tmp()
+	IEnumerator dissmisAfterDelay()
 	{
 		yield return new WaitForSeconds(0.1f);
 		

@@ -7,7 +7,7 @@ using UnityEngine;
 [System.Serializable]
 public class navMeshDestination : MonoBehaviour 
 {
-	private NavMeshAgent nva;
+	private NavMeshAgent agent;
 	public GCNenemyComponent network;
 	
 	private Transform P1;
@@ -16,7 +16,7 @@ public class navMeshDestination : MonoBehaviour
 
 	void Start()
 	{
-		nva = gameObject.GetComponent<NavMeshAgent>();
+		agent = gameObject.GetComponent<NavMeshAgent>();
 		P1 = GameObject.Find("character").transform;
 	}
 	
@@ -29,11 +29,11 @@ public class navMeshDestination : MonoBehaviour
 			
 			if(MDdata.Instance.isMultiplayer)
 			{
-				nva.destination =  network.enemyTarget;
+				agent.destination =  network.enemyTarget;
 			}
 			else
 			{
-				nva.destination = P1.position;
+				agent.destination = P1.position;
 			}
 		}
 	}

@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class MDoptionThumb : MonoBehaviour
 {
-    private int lMode = 0;
+    private int volumeMode = 0;
 
     private bool touched = false;
     public bool SFX = false;
@@ -14,7 +14,7 @@ public class MDoptionThumb : MonoBehaviour
 
     void Update()
     {
-        if (Input.touchCount == 1 && lMode != 0) // catch multiple input and detect with higher priority whether any button pressed
+        if (Input.touchCount == 1 && volumeMode != 0) // catch multiple input and detect with higher priority whether any button pressed
         {
             activeRenderer.enabled = true;
             Vector2 currTouchPosition = Input.touches[0].position;
@@ -49,7 +49,7 @@ public class MDoptionThumb : MonoBehaviour
         }
         else // reset modes of audio controll for every start of the frame
         {
-            lMode = 0;
+            volumeMode = 0;
             touched = false;
             activeRenderer.enabled = false;
         }
@@ -57,6 +57,6 @@ public class MDoptionThumb : MonoBehaviour
 
     public void adjustingVolume(int mode)
     {
-        lMode = mode;
+        volumeMode = mode;
     }
 }

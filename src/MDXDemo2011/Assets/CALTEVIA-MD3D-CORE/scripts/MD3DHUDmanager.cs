@@ -245,9 +245,9 @@ public class MD3DHUDmanager : MonoBehaviour {
 	}
 	
 	public void resetCooldownBar(){
-		Vector3 lolScale = cooldownBarChild.localScale;
-		lolScale.x = 1.0f;
-		cooldownBarChild.localScale = lolScale;
+		Vector3 barScale = cooldownBarChild.localScale;
+		barScale.x = 1.0f;
+		cooldownBarChild.localScale = barScale;
 	}
 	
 	public void setPPcolor(Color color){

@@ -30,12 +30,12 @@ public class MD3dJoystick : MonoBehaviour {
 					if(activeTap != null){		
 						activeTap.enabled = true;
 					}
-					Vector3 lol = activeTap.gameObject.transform.localScale;
-					lol = lol * activeTapScaleFactor;
-					if(lol.x >= activeTapScaleClamp){
-						lol = new Vector3 (activeTapScaleClamp, activeTapScaleClamp, activeTapScaleClamp);
+					Vector3 tapScale = activeTap.gameObject.transform.localScale;
+					tapScale = tapScale * activeTapScaleFactor;
+					if(tapScale.x >= activeTapScaleClamp){
+						tapScale = new Vector3 (activeTapScaleClamp, activeTapScaleClamp, activeTapScaleClamp);
 					}
-					activeTap.gameObject.transform.localScale = lol;
+					activeTap.gameObject.transform.localScale = tapScale;
 				}else{
 					if(activeTap != null){
 						activeTap.enabled = false;
@@ -52,8 +52,8 @@ public class MD3dJoystick : MonoBehaviour {
 						if(activeTap != null){		
 							activeTap.enabled = true;
 						}
-						Vector3 lol = activeTap.gameObject.transform.localScale;
-						lol = lol * activeTapScaleFactor;
+						Vector3 tapScale = activeTap.gameObject.transform.localScale;
+						tapScale = tapScale * activeTapScaleFactor;
 					}else{
 						if(activeTap != null){
 							activeTap.enabled = false;
@@ -65,12 +65,12 @@ public class MD3dJoystick : MonoBehaviour {
 						if(activeTap != null){		
 							activeTap.enabled = true;
 						}
-						Vector3 lol = activeTap.gameObject.transform.localScale;
-						lol = lol * activeTapScaleFactor;
-						if(lol.x >= activeTapScaleClamp){
-							lol = new Vector3 (activeTapScaleClamp, activeTapScaleClamp, activeTapScaleClamp);
+						Vector3 tapScale = activeTap.gameObject.transform.localScale;
+						tapScale = tapScale * activeTapScaleFactor;
+						if(tapScale.x >= activeTapScaleClamp){
+							tapScale = new Vector3 (activeTapScaleClamp, activeTapScaleClamp, activeTapScaleClamp);
 						}
-						activeTap.gameObject.transform.localScale = lol;
+						activeTap.gameObject.transform.localScale = tapScale;
 					}else{
 						if(activeTap != null){
 							activeTap.enabled = false;

@@ -73,10 +73,10 @@ public class MDAIhandler : MonoBehaviour {
 	
 	void OnTriggerEnter (Collider other){
 		if(other.gameObject.tag == "playerDamageTrigger"){
-			MDdamageSender kaPow = new MDdamageSender();
-			kaPow.senderForward = transform.forward;
-			kaPow.damage = damage;
-			other.SendMessage("takeDamage", kaPow);
+			MDdamageSender damageSender = new MDdamageSender();
+			damageSender.senderForward = transform.forward;
+			damageSender.damage = damage;
+			other.SendMessage("takeDamage", damageSender);
 			if(!reportedDeath){
 				GameCenterMultiplayerBinding.sendRawMessageToAllPeers("GCNenemiesListener", "syncEnemyDie", GCN.GCNpublicFunctions.intToBytes(network.myID), true);
 				myCollider.enabled = false;
@@ -116,8 +116,7 @@ public class MDAIhandler : MonoBehaviour {
 		enemyPawn.animation.Play("die");
 		yield return new WaitForSeconds(enemyPawn.animation["die"].length * 0.5f);
 		enemyPawn.animation.Play("idle");
-		Vector3 tmp = new Vector3(0,-10,0);
-		transform.position = tmp;
+		transform.position = new Vector3(0,-10,0);
 		reportedDeath = false;
 		myCollider.enabled = true;
 		enabled = false;
