@@ -147,10 +147,10 @@ namespace Tests
 		{
 			using (Session s = Playing())
 			{
-				for (int i = 0; i < 10; i++) events.reportEmemy(enemyType.Zombie);
+				for (int i = 0; i < 10; i++) events.reportEnemy(enemyType.Zombie);
 				s.Run("wait 0.5");
 				Assert.Contains(enemies, e => e.transform.parent.name == "spawner10");
-				for (int i = 0; i < 100; i++) events.reportEmemy(enemyType.Plant);
+				for (int i = 0; i < 100; i++) events.reportEnemy(enemyType.Plant);
 				Assert.True(MDdata.Instance.ach01 && MDdata.Instance.skin1 && MDdata.Instance.ach05);
 				Assert.False(MDdata.Instance.ach03);
 				Assert.Equal(100f, GameCenterBinding.achievements["0"]);

@@ -57,7 +57,7 @@ namespace Tests
 				s.Run("wait 1.5");
 				Assert.Equal("TraininG", s.Text("dialogTitle"));
 				s.Run("click confirmButton");
-				for (int i = 0; i < 5; i++) MDeventManager.Instance.reportEmemy(enemyType.Plant);
+				for (int i = 0; i < 5; i++) MDeventManager.Instance.reportEnemy(enemyType.Plant);
 				s.Run("wait 1");
 				Assert.Equal("SucceSS", s.Text("dialogTitle"));
 				Assert.True(GameObject.Find("bridge") != null);

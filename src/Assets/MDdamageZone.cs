@@ -8,7 +8,7 @@ public class MDdamageZone : MonoBehaviour
 	public int damage = 1;
 	public bool beam = false;
 	public int damageFrequency = 10;
-	private int basicDamageFequency;
+	private int basicDamageFrequency;
 
     public AudioClip SFX;
 	
@@ -22,7 +22,7 @@ public class MDdamageZone : MonoBehaviour
 	
 	void Start () 
 	{
-		basicDamageFequency = damageFrequency;
+		basicDamageFrequency = damageFrequency;
 		
 		myCollider = gameObject.collider as CapsuleCollider;
 	}
@@ -34,7 +34,7 @@ public class MDdamageZone : MonoBehaviour
 		if (damageFrequency <= 0)
 		{
 			canDamage = true;
-			damageFrequency = basicDamageFequency;
+			damageFrequency = basicDamageFrequency;
 		}
 
 

@@ -125,7 +125,7 @@ public class MDeventManager : MonoBehaviour {
 		}
 	}
 	
-	public void reportEmemy(enemyType type){
+	public void reportEnemy(enemyType type){
 		enemiesKilled++;
 		if(type == enemyType.Plant){
 			plantsKilled++;

@@ -109,7 +109,7 @@ public class MDAIhandler : MonoBehaviour {
 			MDprojectileManager.Instance.spawnProjectile(transform.position, _enemyType);
 		}
 		if(MDeventManager.Instance != null){
-			MDeventManager.Instance.reportEmemy(_enemyType);
+			MDeventManager.Instance.reportEnemy(_enemyType);
 		}
 		AIdestination.enabled = false;
 		AIagent.enabled = false;
